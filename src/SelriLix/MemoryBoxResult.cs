@@ -1,0 +1,19 @@
+namespace SelriLix {
+    using System.Drawing.Drawing2D;
+    using System.Resources;
+    using System.Windows.Forms;
+    using TalkingLibrary;
+
+    #region MemoryTalkingBox Form
+    /// <summary>
+    /// Answers to a repeating prompt; the ToAll values apply one choice to the remaining items.
+    /// </summary>
+    public enum MemoryBoxResult {
+        Yes,
+        YesToAll,
+        No,
+        NoToAll,
+        Cancel
+    }
+    #endregion
+}
