@@ -163,7 +163,7 @@ namespace EZContactBook
             bool callhot = SkypeInstalled && this.ShowPhoneAsUrl && !AExternalHTML;
             // First pass. It only decides whether the "(Personal)" and "(Business)" headers are
             // needed, based on any non-empty field whose column name contains h_ or w_.
-            foreach (KeyValuePair<string, string> kvp in this.FieldMap)
+            foreach (KeyValuePair<string, string> kvp in FieldMap)
             {
                 fldName = kvp.Value;
                 fldVal = UUtils.GetStrValue(dr.Cells[fldName].Value);
@@ -194,7 +194,7 @@ namespace EZContactBook
             DateTime dt;
             // Second pass. Name and notes fields are skipped here because the name is the heading
             // and the notes come after the card.
-            foreach (KeyValuePair<string, string> kvp in this.FieldMap)
+            foreach (KeyValuePair<string, string> kvp in FieldMap)
             {
                 fldName = kvp.Value;
                 if (fldName == "notes" || fldName == "first_name"
@@ -591,10 +591,10 @@ namespace EZContactBook
                 if (snode != null)
                 {
                     string sname = snode.Text;
-                    int gindx = this.groups.IndexOfKey(sname);
+                    int gindx = groups.IndexOfKey(sname);
                     if (gindx > -1)
                     {
-                        this.CurrentGroupID = this.groups.Values[gindx];
+                        this.CurrentGroupID = groups.Values[gindx];
                     }
                 }
             }
@@ -653,10 +653,10 @@ namespace EZContactBook
         /// </summary>
         private void SelectGroupByID(int AGroupID)
         {
-            int ind = this.groups.IndexOfValue(AGroupID);
+            int ind = groups.IndexOfValue(AGroupID);
             if (ind > -1)
             {
-                string gname = this.groups.Keys[ind];
+                string gname = groups.Keys[ind];
                 TreeNodeCollection tnc = this.tvCategories.Nodes;
                 if (tnc.Count > 0)
                 {
@@ -759,8 +759,8 @@ namespace EZContactBook
                     rownum = dr.Index;
                 }
                 stlst = stlst.Substring(0, stlst.Length - 1);
-                this.cmdQuery.CommandText = "DELETE FROM contacts " + " WHERE id IN (" + stlst + ")";
-                this.cmdQuery.ExecuteNonQuery();
+                cmdQuery.CommandText = "DELETE FROM contacts " + " WHERE id IN (" + stlst + ")";
+                cmdQuery.ExecuteNonQuery();
                 this.ReopenContacts();
                 if (this.dataGridView1.RowCount > 0 && rownum < this.dataGridView1.RowCount)
                 {
@@ -794,7 +794,7 @@ namespace EZContactBook
             this.actExportToExcel.Enabled = fl;
             this.actExportToOutlook.Enabled = fl;
             this.actResetSearch.Enabled = this.strSearch.Length > 0;
-            this.actNew.Enabled = this.groups.Count > 0;
+            this.actNew.Enabled = groups.Count > 0;
         }
         
         private void actExit_Execute(object sender, EventArgs e)
@@ -907,33 +907,33 @@ namespace EZContactBook
         private void actCallPhone_Execute(object sender, EventArgs e)
         {
             // Entries are stored as "field=value", so ValueFromIndex gives the number itself.
-            this.slPhones.Clear();
+            slPhones.Clear();
             if (u.NotEmpty(UUtils.GetStrValue(this.CurrentRow.Cells["h_phone_no"].Value)))
             {
-                this.slPhones.Add("h_phone_no="+UUtils.GetStrValue(this.CurrentRow.Cells["h_phone_no"].Value));
+                slPhones.Add("h_phone_no="+UUtils.GetStrValue(this.CurrentRow.Cells["h_phone_no"].Value));
             }
             if (u.NotEmpty(UUtils.GetStrValue(this.CurrentRow.Cells["h_cell_no"].Value)))
             {
-                this.slPhones.Add("h_cell_no="+UUtils.GetStrValue(this.CurrentRow.Cells["h_cell_no"].Value));
+                slPhones.Add("h_cell_no="+UUtils.GetStrValue(this.CurrentRow.Cells["h_cell_no"].Value));
             }
             if (u.NotEmpty(UUtils.GetStrValue(this.CurrentRow.Cells["w_phone_no"].Value)))
             {
-                this.slPhones.Add("w_phone_no="+UUtils.GetStrValue(this.CurrentRow.Cells["w_phone_no"].Value));
+                slPhones.Add("w_phone_no="+UUtils.GetStrValue(this.CurrentRow.Cells["w_phone_no"].Value));
             }
             if (u.NotEmpty(UUtils.GetStrValue(this.CurrentRow.Cells["w_cell_no"].Value)))
             {
-                this.slPhones.Add("w_cell_no="+UUtils.GetStrValue(this.CurrentRow.Cells["w_cell_no"].Value));
+                slPhones.Add("w_cell_no="+UUtils.GetStrValue(this.CurrentRow.Cells["w_cell_no"].Value));
             }
             if (u.NotEmpty(UUtils.GetStrValue(this.CurrentRow.Cells["w_toll_free"].Value)))
             {
-                this.slPhones.Add("w_toll_free="+UUtils.GetStrValue(this.CurrentRow.Cells["w_toll_free"].Value));
+                slPhones.Add("w_toll_free="+UUtils.GetStrValue(this.CurrentRow.Cells["w_toll_free"].Value));
             }
-            switch (this.slPhones.Count)
+            switch (slPhones.Count)
             {
                 case 0:
                     return;
                 case 1:
-                    UUtils.CallSkype(this.slPhones.ValueFromIndex(0));
+                    UUtils.CallSkype(slPhones.ValueFromIndex(0));
                     return;
                 default:
                     using (frmSelectPhone f = new frmSelectPhone())

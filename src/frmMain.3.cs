@@ -9,7 +9,8 @@ using System.Windows.Forms;
 using System.Text.RegularExpressions;
 using Crad.Windows.Forms.Actions;
 using EZContactBook;
-using FirebirdSql.Data.Firebird;
+using FirebirdSql.Data.FirebirdClient;
+using Outlook = Microsoft.Office.Interop.Outlook;
 using LumenWorks.Framework.IO.Csv;
 
 
@@ -880,7 +881,7 @@ namespace EZContactBook
             {
                 result += ts.TotalMinutes + " min, ";
             }
-            result += (((ts.Seconds * 1000) + (int)ts.TotalMilliseconds) / 1000).ToString() + " sec";
+            result += ((int)ts.TotalMilliseconds / 1000).ToString() + " sec";
             return result;
 
         }

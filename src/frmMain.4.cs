@@ -4,10 +4,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
-using U64;
-using Crad;
-using Crad.AddressBook;
-using Crad.MAPI;
 
 namespace EZContactBook
 {
@@ -192,11 +188,11 @@ namespace EZContactBook
 
                     // Looks up the source column mapped to First Name. Both name columns must
                     // resolve to source indexes because duplicate detection matches on first and
-                    // last name.
-                    mapping = slImportMap.Values("First Name");
+                    // last name. The map holds "source=target", so the source is the entry's name.
+                    mapping = slImportMap.NameOfValue("First Name");
                     fnameIndex = slSourceFields.IndexOf(mapping);
 
-                    mapping = slImportMap.Values("Last Name");
+                    mapping = slImportMap.NameOfValue("Last Name");
                     lnameIndex = slSourceFields.IndexOf(mapping);
 
                     if (fnameIndex == -1)
@@ -289,10 +285,10 @@ namespace EZContactBook
         {
             // groupsUpper is keyed by upper-cased name. For example, "friends" and "Friends" both
             // resolve to the key "FRIENDS".
-            int catIndexIfFound = this.groupsUpper.IndexOfKey(aGroupName.ToUpper());
+            int catIndexIfFound = groupsUpper.IndexOfKey(aGroupName.ToUpper());
             if (catIndexIfFound > -1)
             {
-                return this.groupsUpper.Values[catIndexIfFound];
+                return groupsUpper.Values[catIndexIfFound];
             }
             else
             {
@@ -302,7 +298,7 @@ namespace EZContactBook
                 int result = InsertNewGroup(lGroup);
                 // Reloading right after the insert makes the next row with the same name find the
                 // group instead of inserting it again.
-                this.GetGroupList();  // reload group list, so new group is available
+                GetGroupList();  // reload group list, so new group is available
                 return result;
             }
         }

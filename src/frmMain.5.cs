@@ -8,7 +8,7 @@ using System.Resources;
 using System.Windows.Forms;
 using Crad.Windows.Forms.Actions;
 
-using FirebirdSql.Data.Firebird;
+using FirebirdSql.Data.FirebirdClient;
 using VCLClasses;
 using MSOutlook = Microsoft.Office.Interop.Outlook;   // SAME DLL
 
@@ -20,9 +20,6 @@ namespace EZContactBook
 {
     public partial class frmMain : Form
     {
-        public static TStringList slGroups;
-
-        public static UUtils u;
 
 
         #region TreeView

@@ -7,7 +7,7 @@ using System.IO;
 using System.Data;
 using System.Globalization;
 using System.Collections.Generic;
-using FirebirdSql.Data.Firebird;
+using FirebirdSql.Data.FirebirdClient;
 using VCLClasses;
 
 namespace EZContactBook
@@ -59,7 +59,6 @@ namespace EZContactBook
         DataTable tblContacts;
         DataTable tblTemp;
         public static DataTable tblCategories;
-        public static UUtils u;
         DataGridViewRow CurrentRow;
         string strSearch;
         bool ForbiddenKeyEntered;
@@ -69,14 +68,8 @@ namespace EZContactBook
         bool SkypeInstalled;
         bool ShowPhoneAsUrl;
         DateTime dtStart;
-        public static SortedList<string, int> groups;
-        public static SortedList<string, int> groupsUpper;
-        public static TStringList slGroups;
         TStringList slSourceFields = new TStringList();
         TStringList slTargetFields = new TStringList();
-        public static TStringList slNotLinkedTargetFields;
-        public static TStringList slImportMap;
-        public static TStringList slNotLinkedSourceFields;
         public TaskbarNotifier taskbarNotifier;
         private List<string> NotifyListNames = new List<string>();
 

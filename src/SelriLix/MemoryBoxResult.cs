@@ -2,7 +2,6 @@ namespace SelriLix {
     using System.Drawing.Drawing2D;
     using System.Resources;
     using System.Windows.Forms;
-    using TalkingLibrary;
 
     #region MemoryTalkingBox Form
     /// <summary>

@@ -1,0 +1,36 @@
+using System.ComponentModel;
+using System.Windows.Forms;
+
+namespace EZContactBook
+{
+    public class MyTreeView : TreeView
+    {
+    }
+
+    /// <summary>
+    /// Binds its columns again when the columns of its list change, as when the first query fills
+    /// the empty table it was bound to.
+    /// </summary>
+    public class MyDataGridView : DataGridView
+    {
+        private IBindingList boundList;
+
+        protected override void OnDataSourceChanged(System.EventArgs e)
+        {
+            base.OnDataSourceChanged(e);
+            if (boundList != null) boundList.ListChanged -= List_ListChanged;
+            boundList = DataSource as IBindingList;
+            if (boundList != null) boundList.ListChanged += List_ListChanged;
+        }
+
+        private void List_ListChanged(object sender, ListChangedEventArgs e)
+        {
+            if (e.ListChangedType == ListChangedType.PropertyDescriptorAdded)
+            {
+                object source = DataSource;
+                DataSource = null;
+                DataSource = source;
+            }
+        }
+    }
+}

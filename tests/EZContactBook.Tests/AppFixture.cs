@@ -1,0 +1,174 @@
+using System;
+using System.ComponentModel;
+using System.Configuration;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using EZContactBook;
+using FirebirdSql.Data.FirebirdClient;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace EZContactBook.Tests
+{
+    /// <summary>
+    /// Starts the program's main window on a fresh per-user folder and drives it: private members
+    /// through reflection, modal dialogs through a timer that answers them.
+    /// </summary>
+    public class AppFixture : IDisposable
+    {
+        public readonly string Home = Path.Combine(Path.GetTempPath(), "ezcb-" + Guid.NewGuid().ToString("N"));
+        public frmMain Form;
+        const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+
+        public AppFixture()
+        {
+            // The program reads its template database and bitmaps beside the executable, which
+            // in a test run is the test host.
+            foreach (string name in new[] { "CONTACTS.FDB", "skin.bmp", "close.bmp", "Envelope.rtf" })
+            {
+                string target = Path.Combine(Application.StartupPath, name);
+                if (!File.Exists(target)) File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, name), target);
+            }
+            Directory.CreateDirectory(Home);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Home, ".config"));
+            // Each test starts from the settings' defaults (Mono's Reset clears them instead).
+            foreach (SettingsProperty p in Settings.Properties)
+            {
+                Settings[p.Name] = TypeDescriptor.GetConverter(p.PropertyType).ConvertFromInvariantString((string)p.DefaultValue);
+            }
+        }
+
+        /// <summary>The program's user settings (internal to it).</summary>
+        public static ApplicationSettingsBase Settings
+        {
+            get { return (ApplicationSettingsBase)typeof(frmMain).Assembly.GetType("EZContactBook.Properties.Settings").GetProperty("Default").GetValue(null); }
+        }
+
+        public string DataFolder
+        {
+            get { return Path.Combine(Home, ".config", "E-Z Contact Book"); }
+        }
+
+        public void Start()
+        {
+            Form = new frmMain();
+            Form.Show();
+            Application.DoEvents();
+        }
+
+        public void Restart()
+        {
+            Stop();
+            Start();
+        }
+
+        public void Stop()
+        {
+            if (Form == null) return;
+            Call("frmMain_FormClosed", null, null);
+            Form.Dispose();
+            Form = null;
+        }
+
+        public void Dispose()
+        {
+            Stop();
+        }
+
+        public object Call(string method, params object[] args)
+        {
+            try
+            {
+                return typeof(frmMain).GetMethod(method, Any).Invoke(Form, args);
+            }
+            catch (TargetInvocationException e)
+            {
+                throw e.InnerException;
+            }
+        }
+
+        public T Get<T>(string field)
+        {
+            return (T)typeof(frmMain).GetField(field, Any).GetValue(Form);
+        }
+
+        public TreeView Tree { get { return Get<TreeView>("tvCategories"); } }
+        public DataGridView Grid { get { return Get<DataGridView>("dataGridView1"); } }
+
+        /// <summary>Runs SQL on the program's own connection; returns the first value, if any.</summary>
+        public object Sql(string sql, params object[] values)
+        {
+            using (FbCommand cmd = new FbCommand(sql, frmMain.conn))
+            {
+                foreach (object v in values) cmd.Parameters.Add(new FbParameter { Value = v });
+                return cmd.ExecuteScalar();
+            }
+        }
+
+        public int AddGroup(string name, bool business = false)
+        {
+            return (int)Sql("INSERT INTO category (category, is_business) VALUES (?, ?) RETURNING id", name, business ? 1 : 0);
+        }
+
+        public int AddContact(int groupId, string first, string last, string extraColumns = "", params object[] extraValues)
+        {
+            string cols = "category_id, first_name, last_name" + extraColumns;
+            object[] values = new object[] { groupId, first, last }.Concat(extraValues).ToArray();
+            string marks = string.Join(", ", values.Select(v => "?"));
+            return (int)Sql("INSERT INTO contacts (" + cols + ") VALUES (" + marks + ") RETURNING id", values);
+        }
+
+        /// <summary>Rebuilds the groups and selects the named one (or the root), as the user would.</summary>
+        public void ShowGroup(string name)
+        {
+            frmMain.GetGroupList();
+            Call("BuildTreeView", name);
+            if (name == "") Tree.SelectedNode = Tree.Nodes[0];
+            Application.DoEvents();
+        }
+
+        public void SelectRows(params int[] indexes)
+        {
+            Grid.ClearSelection();
+            foreach (int i in indexes) Grid.Rows[i].Selected = true;
+            Application.DoEvents();
+        }
+
+        /// <summary>Answers the next form of type T that opens, while the code under test waits on it.</summary>
+        public void OnDialog<T>(Action<T> answer) where T : Form
+        {
+            OnForm(f => f is T && f != Form, f => answer((T)f));
+        }
+
+        /// <summary>Answers the next message box with the button that answer picks from its text.</summary>
+        public void OnMessage(Func<string, DialogResult> answer)
+        {
+            OnForm(f => f.GetType().Name == "MessageBoxForm", f => f.DialogResult = answer(MessageText(f)));
+        }
+
+        static string MessageText(Form box)
+        {
+            return box.GetType().GetFields(Any).Where(fi => fi.FieldType == typeof(string))
+                .Select(fi => (string)fi.GetValue(box)).Where(s => s != null && s != box.Text)
+                .OrderByDescending(s => s.Length).FirstOrDefault();
+        }
+
+        static void OnForm(Func<Form, bool> match, Action<Form> answer)
+        {
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && match(x));
+                if (f == null) return;
+                timer.Dispose();
+                answer(f);
+            };
+            timer.Start();
+        }
+    }
+}
