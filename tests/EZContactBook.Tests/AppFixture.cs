@@ -26,15 +26,12 @@ namespace EZContactBook.Tests
 
         public AppFixture()
         {
-            // The program reads its template database and bitmaps beside the executable, which
-            // in a test run is the test host.
+            // The program reads its bitmaps and templates beside the executable, which in a test
+            // run is the test host.
             foreach (string name in new[] { "CONTACTS.FDB", "skin.bmp", "close.bmp", "Envelope.rtf" })
             {
-                string target = Path.Combine(Application.StartupPath, name);
-                if (!File.Exists(target)) File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, name), target);
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, name), Path.Combine(Application.StartupPath, name), true);
             }
-            Directory.CreateDirectory(Home);
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Home, ".config"));
             // Each test starts from the settings' defaults (Mono's Reset clears them instead).
             foreach (SettingsProperty p in Settings.Properties)
             {
