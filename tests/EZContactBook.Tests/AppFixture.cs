@@ -26,6 +26,8 @@ namespace EZContactBook.Tests
 
         public AppFixture()
         {
+            Directory.CreateDirectory(Home);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Home, ".config"));
             // The program reads its bitmaps and templates beside the executable, which in a test
             // run is the test host.
             foreach (string name in new[] { "CONTACTS.FDB", "skin.bmp", "close.bmp", "Envelope.rtf" })
