@@ -9,7 +9,8 @@ namespace EZContactBook
 
     /// <summary>
     /// Binds its columns again when the columns of its list change, as when the first query fills
-    /// the empty table it was bound to.
+    /// the empty table it was bound to. A right click leaves the selection as it is, as on .NET
+    /// (Mono's grid selects the row under it), so the context menu acts on all selected rows.
     /// </summary>
     public class MyDataGridView : DataGridView
     {
@@ -21,6 +22,11 @@ namespace EZContactBook
             if (boundList != null) boundList.ListChanged -= List_ListChanged;
             boundList = DataSource as IBindingList;
             if (boundList != null) boundList.ListChanged += List_ListChanged;
+        }
+
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            if (e.Button != MouseButtons.Right) base.OnMouseDown(e);
         }
 
         private void List_ListChanged(object sender, ListChangedEventArgs e)

@@ -686,12 +686,12 @@ namespace EZContactBook
         {
             DialogResult res = DialogResult.None;
             int ID = this.GetContactID();
-            // The row index and top row are saved before the editor runs so the same position can
-            // be restored after the reload.
-            int ind = this.CurrentRow.Index;
-            int topRow = this.dataGridView1.FirstDisplayedScrollingRowIndex;
             if (ID > -1)
             {
+                // The row index and top row are saved before the editor runs so the same position
+                // can be restored after the reload.
+                int ind = this.CurrentRow.Index;
+                int topRow = this.dataGridView1.FirstDisplayedScrollingRowIndex;
                 using (frmEditContact f = new frmEditContact())
                 {
                     f.Initialize(EditorMode.Edit, (int)this.CurrentRow.Cells["id"].Value, (int)this.CurrentRow.Cells["category_id"].Value);

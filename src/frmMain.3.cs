@@ -63,7 +63,7 @@ namespace EZContactBook
             int result = -1;
             DialogResult res = DialogResult.None;
             bool business = false;
-            string sInp = InputBox(" Add new group", "", ref business, ref res);
+            string sInp = InputBox(" Add new group", "", ref business, ref res).Trim();
             if (res == DialogResult.OK)
             {
 

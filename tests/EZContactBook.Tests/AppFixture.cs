@@ -130,6 +130,14 @@ namespace EZContactBook.Tests
             Application.DoEvents();
         }
 
+        /// <summary>Clicks a menu item as the user would, after the idle update of the actions.</summary>
+        public void Click(string menuItem)
+        {
+            Application.RaiseIdle(EventArgs.Empty);
+            Get<ToolStripMenuItem>(menuItem).PerformClick();
+            Application.DoEvents();
+        }
+
         public void SelectRows(params int[] indexes)
         {
             Grid.ClearSelection();
