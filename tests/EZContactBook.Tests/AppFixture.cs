@@ -149,6 +149,20 @@ namespace EZContactBook.Tests
             OnForm(f => f.GetType().Name == "MessageBoxForm", f => f.DialogResult = answer(MessageText(f)));
         }
 
+        /// <summary>
+        /// Answers the next file dialog of the field named: under Mono it is a form, so the path
+        /// is typed into its file name box and its Open/Save button pressed, as a user would.
+        /// </summary>
+        public void OnFileDialog(string dialogField, string path)
+        {
+            FileDialog dialog = Get<FileDialog>(dialogField);
+            OnForm(f => f.GetType().FullName == "System.Windows.Forms.CommonDialog+DialogForm", f =>
+            {
+                ((Control)typeof(FileDialog).GetField("fileNameComboBox", Any).GetValue(dialog)).Text = path;
+                ((Button)f.AcceptButton).PerformClick();
+            });
+        }
+
         static string MessageText(Form box)
         {
             return box.GetType().GetFields(Any).Where(fi => fi.FieldType == typeof(string))
