@@ -249,12 +249,16 @@ namespace EZContactBook
 
         /// <summary>
         /// Hands a URL or file to the system's handler; a failure is reported, not thrown.
+        /// Mono's shell execute finds xdg-open but never runs it, so on Unix it is started here.
         /// </summary>
         public void StartProcessSafely(string AUrl)
         {
             try
             {
-                Process.Start(AUrl);
+                if (Environment.OSVersion.Platform == PlatformID.Unix)
+                    Process.Start(new ProcessStartInfo("xdg-open", "\"" + AUrl.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"") { UseShellExecute = false });
+                else
+                    Process.Start(AUrl);
             }
             catch (Exception ex)
             {

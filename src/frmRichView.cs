@@ -11,7 +11,8 @@ namespace EZContactBook
 	/// Prints one envelope on the default printer. The sender and recipient lines go into the
 	/// places [S1]..[S7] and [R1]..[R7] of the template Envelope.rtf beside the .exe; the filled
 	/// text is then drawn line by line, the lines before the [R1] line top-left and the rest in the
-	/// middle-right. The form itself is never shown.
+	/// middle-right. Without a printer the filled text is shown instead. The form itself is never
+	/// shown.
 	/// </summary>
 	public class frmRichView : Form
 	{
@@ -43,7 +44,7 @@ namespace EZContactBook
 			{
 				if (!printDocument.PrinterSettings.IsValid)
 				{
-					MessageBox.Show("No printer is available. The envelope for " + this.listRecipientData[0] + " was not printed.", "Can not print envelope", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+					MessageBox.Show("No printer is available, so this envelope was not printed:" + Environment.NewLine + Environment.NewLine + this.rtbEnvelope.Text.Trim(), "Can not print envelope", MessageBoxButtons.OK, MessageBoxIcon.Stop);
 					return;
 				}
 				printDocument.DocumentName = "Envelope";

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Configuration;
 using System.Data;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -76,6 +77,38 @@ namespace EZContactBook.Tests
         public void Dispose()
         {
             Stop();
+            if (savedPath != null) Environment.SetEnvironmentVariable("PATH", savedPath);
+        }
+
+        string savedPath;
+
+        /// <summary>
+        /// Puts first on PATH an xdg-open that records each URL or file handed to it (read them with
+        /// Opened), or with record false leaves no xdg-open on PATH at all.
+        /// </summary>
+        public void FakeOpener(bool record = true)
+        {
+            savedPath = savedPath ?? Environment.GetEnvironmentVariable("PATH");
+            string bin = Path.Combine(Home, "bin");
+            Directory.CreateDirectory(bin);
+            if (record)
+            {
+                string script = Path.Combine(bin, "xdg-open");
+                File.WriteAllText(script, "#!/bin/sh\necho \"$1\" >> '" + Path.Combine(Home, "opened.txt") + "'\n");
+                Process.Start("chmod", "+x '" + script + "'").WaitForExit();
+            }
+            Environment.SetEnvironmentVariable("PATH", record ? bin + ":" + savedPath : Home);
+        }
+
+        /// <summary>What the recording xdg-open was handed, waiting up to 5 s for count entries.</summary>
+        public string[] Opened(int count)
+        {
+            string file = Path.Combine(Home, "opened.txt");
+            for (int i = 0; i < 100 && (!File.Exists(file) || File.ReadAllLines(file).Length < count); i++)
+            {
+                System.Threading.Thread.Sleep(50);
+            }
+            return File.Exists(file) ? File.ReadAllLines(file) : new string[0];
         }
 
         public object Call(string method, params object[] args)
