@@ -23,6 +23,16 @@ namespace EZContactBook
             if (boundList != null) boundList.ListChanged += List_ListChanged;
         }
 
+        // .NET lets the cell and header fonts follow the grid's font when the designer wrote them
+        // as the system's default font; they do not here, so Set font would leave the grid as it
+        // was. They follow the grid's font always.
+        protected override void OnFontChanged(System.EventArgs e)
+        {
+            base.OnFontChanged(e);
+            DefaultCellStyle.Font = Font;
+            ColumnHeadersDefaultCellStyle.Font = Font;
+        }
+
         private void List_ListChanged(object sender, ListChangedEventArgs e)
         {
             if (e.ListChangedType == ListChangedType.PropertyDescriptorAdded)

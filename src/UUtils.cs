@@ -200,14 +200,22 @@ namespace EZContactBook
         }
 
         /// <summary>
-        /// Days from AToday to this year's birthday: positive ahead, negative past. A 29 February
-        /// birthday falls on 28 February in a common year.
+        /// Days from AToday to the birthday: positive ahead, negative past. It is the coming
+        /// birthday, or the last one while it is at most five days past (as long as CheckBirthdays
+        /// still reports it), so the turn of the year is crossed both ways. A 29 February birthday
+        /// falls on 28 February in a common year.
         /// </summary>
         public int GetDaysBetween(DateTime ABirthday, DateTime AToday)
         {
-            int day = Math.Min(ABirthday.Day, DateTime.DaysInMonth(AToday.Year, ABirthday.Month));
-            DateTime thisYear = new DateTime(AToday.Year, ABirthday.Month, day);
-            return (thisYear - AToday.Date).Days;
+            int days = 0;
+            for (int year = AToday.Year + 1; year >= AToday.Year - 1; year--)
+            {
+                int day = Math.Min(ABirthday.Day, DateTime.DaysInMonth(year, ABirthday.Month));
+                int d = (new DateTime(year, ABirthday.Month, day) - AToday.Date).Days;
+                if (d < -5) break;
+                days = d;
+            }
+            return days;
         }
 
         public string JoinWithSeparator(List<string> AList, string ASeparator)

@@ -782,12 +782,8 @@ namespace EZContactBook
                 }
                 else if (difKnown > 0 && difKnown <= daysRem)        //tomorrow and the futue (not today) + reminder flag
                 {
-                    if (bDay.Year == 1)
-                    {   // there is no cross-platform DateTime constructor that leaves day and month and does not require to specify year 
-                        // The year is moved onto the current year so the weekday in the message is
-                        // correct. For example, year 1 plus (2024 - 1) gives 2024.
-                        bDay = bDay.AddYears(DateTime.Today.Year - 1); // birthday without known year
-                    }
+                    // The date the birthday falls on this time, so the weekday in the message is right.
+                    bDay = DateTime.Today.AddDays(difKnown);
                     string bdate = String.Format("{0:dddd, MMMM d}", bDay);
                     if ( difKnown == 1)
                         sbMessage.Add("  " + fname + " birthday " + birthdayAge + "is tomorrow, " + bdate);
