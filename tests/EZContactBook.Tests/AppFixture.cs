@@ -33,7 +33,9 @@ namespace EZContactBook.Tests
             // run is the test host.
             foreach (string name in new[] { "CONTACTS.FDB", "skin.bmp", "close.bmp", "Envelope.rtf" })
             {
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, name), Path.Combine(Application.StartupPath, name), true);
+                string source = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, name);
+                string target = Path.Combine(Application.StartupPath, name);
+                if (!File.Exists(target) || !File.ReadAllBytes(target).SequenceEqual(File.ReadAllBytes(source))) File.Copy(source, target, true);
             }
             // Each test starts from the settings' defaults (Mono's Reset clears them instead).
             foreach (SettingsProperty p in Settings.Properties)
