@@ -164,15 +164,14 @@ namespace EZContactBook.Tests
         }
 
         [Fact]
-        public void HelpReportsThatNoHandlerOpensTheManualAndAboutShowsTheBox()
+        public void HelpHandsTheManualToTheSystemAndAboutShowsTheBox()
         {
             using (AppFixture app = new AppFixture())
             {
                 app.Start();
-                string shown = null;
-                app.OnMessage(t => { shown = t; return DialogResult.OK; });
+                app.FakeOpener();
                 Menu(app, "miHelp").PerformClick();
-                Assert.StartsWith("Unable to open http://", shown);
+                Assert.Equal(new[] { "http://manual.example/online-manual" }, app.Opened(1));
 
                 string about = null;
                 app.OnDialog<frmAbout>(f => { about = Field<Label>(f, "lblName").Text; f.Close(); });
