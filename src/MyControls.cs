@@ -39,6 +39,19 @@ namespace EZContactBook
             ColumnHeadersDefaultCellStyle.Font = Font;
         }
 
+        // Mono shares out the width of Fill columns only when the grid is laid out, so a column
+        // sized to its cells (AutoResizeColumns) would keep that width.
+        private bool sharingOut;
+
+        protected override void OnColumnWidthChanged(DataGridViewColumnEventArgs e)
+        {
+            base.OnColumnWidthChanged(e);
+            if (sharingOut || AutoSizeColumnsMode != DataGridViewAutoSizeColumnsMode.Fill) return;
+            sharingOut = true;
+            PerformLayout();
+            sharingOut = false;
+        }
+
         private void List_ListChanged(object sender, ListChangedEventArgs e)
         {
             if (e.ListChangedType == ListChangedType.PropertyDescriptorAdded)

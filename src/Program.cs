@@ -8,6 +8,12 @@ namespace EZContactBook
         [STAThread]
         static void Main()
         {
+            // As .NET does by default, an error in a handler is reported and the program goes on;
+            // Mono would end the program instead.
+            Application.ThreadException += delegate(object sender, System.Threading.ThreadExceptionEventArgs e)
+            {
+                MessageBox.Show(e.Exception.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            };
             frmMain form = new frmMain();
             // For the "minimized" argument frmMain_Load minimizes the window, hides it and takes it
             // off the taskbar. Under Mono, taking a minimized window off the taskbar makes it anew
