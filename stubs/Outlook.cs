@@ -12,12 +12,12 @@ namespace Microsoft.Office.Interop.Outlook
 {
     public enum OlDefaultFolders
     {
-        olFolderContacts = 10
+        olFolderContacts
     }
 
     public enum OlItemType
     {
-        olContactItem = 2
+        olContactItem
     }
 
     public interface _Application
