@@ -80,17 +80,10 @@ namespace EZContactBook
         }
 
         /// <summary>
-        /// First and last name in the order the name_format setting gives.
+        /// First and last name in the order the name_format setting gives, as CONTACT_LIST forms
+        /// them.
         /// </summary>
-        public string FullName
-        {
-            get
-            {
-                if (Properties.Settings.Default.name_format == "first_name,last_name" || LastName.Length == 0 || FirstName.Length == 0)
-                    return (FirstName + " " + LastName).Trim();
-                return LastName + ", " + FirstName;
-            }
-        }
+        public string FullName = String.Empty;
 
         public static Contact GetByID(int AContactID)
         {
@@ -113,6 +106,7 @@ namespace EZContactBook
             c.GroupName = UUtils.GetStrValue(ARow["category"]).Trim();
             c.FirstName = UUtils.GetStrValue(ARow["first_name"]);
             c.LastName = UUtils.GetStrValue(ARow["last_name"]);
+            c.FullName = UUtils.GetStrValue(ARow[Properties.Settings.Default.name_format == "first_name,last_name" ? "first_last_name" : "last_first_name"]);
             c.HomePhoneNo = UUtils.GetStrValue(ARow["h_phone_no"]);
             c.HomeCellNo = UUtils.GetStrValue(ARow["h_cell_no"]);
             c.HomeEmail1 = UUtils.GetStrValue(ARow["h_email_1"]);
