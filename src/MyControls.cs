@@ -3,8 +3,17 @@ using System.Windows.Forms;
 
 namespace EZContactBook
 {
+    /// <summary>
+    /// Selects its first node when it gets the focus with no node selected, as on .NET. Mono's
+    /// Select() makes it the active control (Enter) without giving it the focus.
+    /// </summary>
     public class MyTreeView : TreeView
     {
+        protected override void OnEnter(System.EventArgs e)
+        {
+            base.OnEnter(e);
+            if (SelectedNode == null && Nodes.Count > 0) SelectedNode = Nodes[0];
+        }
     }
 
     /// <summary>
@@ -31,12 +40,15 @@ namespace EZContactBook
 
         // .NET lets the cell and header fonts follow the grid's font when the designer wrote them
         // as the system's default font; they do not here, so Set font would leave the grid as it
-        // was. They follow the grid's font always.
+        // was. They follow the grid's font always, and so does the rows' height, which Mono keeps
+        // at 22 pixels, leaving out the text of a cell it does not fit.
         protected override void OnFontChanged(System.EventArgs e)
         {
             base.OnFontChanged(e);
             DefaultCellStyle.Font = Font;
             ColumnHeadersDefaultCellStyle.Font = Font;
+            RowTemplate.Height = Font.Height + 9;
+            foreach (DataGridViewRow row in Rows) row.Height = RowTemplate.Height;
         }
 
         // Mono shares out the width of Fill columns only when the grid is laid out, so a column

@@ -14,6 +14,19 @@ namespace EZContactBook.Properties
             get { return defaultInstance; }
         }
 
+        /// <summary>
+        /// Writes every setting with its value. Mono writes a setting still at its default as an
+        /// empty value, which the next start would read instead of the default.
+        /// </summary>
+        public override void Save()
+        {
+            foreach (SettingsProperty property in Properties)
+            {
+                this[property.Name] = this[property.Name];
+            }
+            base.Save();
+        }
+
         [UserScopedSetting, DefaultSettingValue("True")]
         public bool show_tool_tips
         {

@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Configuration;
 using System.Data;
 using System.Diagnostics;
@@ -37,11 +36,9 @@ namespace EZContactBook.Tests
                 string target = Path.Combine(Application.StartupPath, name);
                 if (!File.Exists(target) || !File.ReadAllBytes(target).SequenceEqual(File.ReadAllBytes(source))) File.Copy(source, target, true);
             }
-            // Each test starts from the settings' defaults (Mono's Reset clears them instead).
-            foreach (SettingsProperty p in Settings.Properties)
-            {
-                Settings[p.Name] = TypeDescriptor.GetConverter(p.PropertyType).ConvertFromInvariantString((string)p.DefaultValue);
-            }
+            // Each test starts from the settings' defaults, never set, as a new user does.
+            Settings.PropertyValues.Clear();
+            foreach (SettingsProperty p in Settings.Properties) Settings.PropertyValues.Add(new SettingsPropertyValue(p));
         }
 
         /// <summary>The program's user settings (internal to it).</summary>

@@ -97,11 +97,20 @@ namespace EZContactBook.Tests
         }
 
         [Fact]
-        public void FontWindowColumnsAndHintsAreKeptAfterARestart()
+        public void DefaultsFontWindowColumnsAndHintsAreKeptAfterARestart()
         {
             using (AppFixture app = new AppFixture())
             {
                 app.Start();
+                app.AddContact(app.AddGroup("Friends"), "Jane", "Doe");
+                RestartFromSavedSettings(app);
+                app.ShowGroup("");
+                Assert.Equal(new[] { "fullname", "h_cell_no", "h_phone_no" }, VisibleColumns(app));
+                Assert.Equal(new[] { "Jane Doe" }, Names(app));
+                Assert.True(app.Get<ToolStrip>("toolStripMain").ShowItemToolTips);
+                Assert.True(app.Get<bool>("ShowPhoneAsUrl"));
+                Assert.Equal(30 * 60000, app.Get<Timer>("timBDays").Interval);
+
                 OnFontDialog(app, "11");
                 Menu(app, "miSetFont").PerformClick();
                 Assert.Equal(11f, app.Grid.DefaultCellStyle.Font.Size);
@@ -129,6 +138,42 @@ namespace EZContactBook.Tests
                 Assert.False(Menu(app, "miShowHints").Checked);
                 Assert.Contains("w_company", VisibleColumns(app));
                 Assert.Equal("last_name,first_name", AppFixture.Settings["name_format"]);
+            }
+        }
+
+        /// <summary>Whether the grid, drawn as it is on the screen, shows dark text in the cell.</summary>
+        static bool CellShowsText(DataGridView grid, int row, string column)
+        {
+            Rectangle cell = grid.GetCellDisplayRectangle(grid.Columns[column].Index, row, false);
+            using (Bitmap picture = new Bitmap(grid.Width, grid.Height))
+            {
+                grid.DrawToBitmap(picture, new Rectangle(Point.Empty, grid.Size));
+                for (int x = cell.Left; x < cell.Right; x++)
+                    for (int y = cell.Top; y < cell.Bottom; y++)
+                        if (picture.GetPixel(x, y).GetBrightness() < 0.3) return true;
+            }
+            return false;
+        }
+
+        [Fact]
+        public void SetFontKeepsTheTextOfEveryCellInSight()
+        {
+            using (AppFixture app = new AppFixture())
+            {
+                AppFixture.Settings["visible_columns"] = "Name,Phone No,Email,";
+                app.Start();
+                app.AddContact(app.AddGroup("Friends"), "Jane", "Doe", ", h_phone_no, h_email_1", "5551234567", "jane@example.com");
+                app.ShowGroup("Friends");
+                foreach (string size in new[] { "12", "8" })
+                {
+                    OnFontDialog(app, size);
+                    Menu(app, "miSetFont").PerformClick();
+                    app.Grid.ClearSelection();
+                    foreach (string column in new[] { "fullname", "h_phone_no", "h_email_1" })
+                    {
+                        Assert.True(CellShowsText(app.Grid, 0, column), column + " at " + size);
+                    }
+                }
             }
         }
 

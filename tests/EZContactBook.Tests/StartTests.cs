@@ -24,6 +24,9 @@ namespace EZContactBook.Tests
                 app.Restart();
 
                 Assert.Equal(new[] { "Friends", "Office" }, app.Tree.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
+                Assert.Same(app.Tree.Nodes[0], app.Tree.SelectedNode);
+                Assert.Equal(2, app.Grid.RowCount);
+                Assert.Equal(" All Contacts", app.Get<ToolStripStatusLabel>("statusLbl1").Text);
                 app.Tree.SelectedNode = app.Tree.Nodes[0].Nodes[0];
                 Assert.Equal(2, app.Grid.RowCount);
                 Assert.Equal("Jane Doe", app.Grid.Rows[0].Cells["fullname"].Value);
