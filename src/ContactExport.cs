@@ -82,7 +82,7 @@ namespace EZContactBook {
             this.WorkCompany = UUtils.EscapeCsvString(cont.WorkCompany);
             this.WorkDepartment = UUtils.EscapeCsvString(cont.WorkDepartment);
             this.WorkPhoneNo = UUtils.FormatPhoneNo(cont.WorkPhoneNo);
-            this.WorkExt = cont.WorkExt;
+            this.WorkExt = UUtils.EscapeCsvString(cont.WorkExt);
             this.WorkTollFree = UUtils.FormatPhoneNo(cont.WorkTollFree);
             this.WorkCellNo = UUtils.FormatPhoneNo(cont.WorkCellNo);
             this.WorkFax = UUtils.FormatPhoneNo(cont.WorkFax);

@@ -30,9 +30,6 @@ namespace EZContactBook
 		private Button btnCancel;
 		// One box per FieldMap column that is edited as plain text, keyed by column name.
 		private Dictionary<string, TextBox> fieldBoxes = new Dictionary<string, TextBox>();
-		// The date the picker showed for a known birthday; an untouched picker keeps the stored
-		// date, so a year-1 ("year unknown") birthday survives an edit of other fields.
-		private DateTime shownBirthDate = DateTime.MinValue;
 		public Contact currContact;
 
 		// Column name -> Contact field for the text boxes.
@@ -108,7 +105,6 @@ namespace EZContactBook
 				DateTime d = c.BirthDate;
 				if (d < this.dtpBirthday.MinDate)
 					d = new DateTime(DateTime.Today.Year, d.Month, Math.Min(d.Day, DateTime.DaysInMonth(DateTime.Today.Year, d.Month)));
-				this.shownBirthDate = d.Date;
 				this.dtpBirthday.Value = d;
 			}
 			this.nudRemindDays.Value = Math.Max(0, Math.Min(365, c.RemindDays));
@@ -141,12 +137,12 @@ namespace EZContactBook
 				c.GroupID = g.ID;
 				c.GroupName = g.Name;
 			}
-			bool wasKnown = c.BirthDateKnown;
 			c.BirthDateKnown = this.chkBirthdayKnown.Checked;
-			if (!c.BirthDateKnown)
-				c.BirthDate = DateTime.MinValue;
-			else if (!wasKnown || this.dtpBirthday.Value.Date != this.shownBirthDate)
-				c.BirthDate = this.dtpBirthday.Value.Date;
+			c.BirthDate = c.BirthDateKnown ? this.dtpBirthday.Value.Date : DateTime.MinValue;
+			// As the import does: a date in the current year means the year was not given, and it
+			// is stored with year 1 (year unknown).
+			if (c.BirthDate.Year == DateTime.Now.Year)
+				c.BirthDate = new DateTime(1, c.BirthDate.Month, c.BirthDate.Day);
 			// Mono's NumericUpDown can leave typed digits out of Value, so the shown text is read.
 			int days;
 			c.RemindDays = int.TryParse(this.nudRemindDays.Text, out days) ? Math.Max(0, Math.Min(365, days)) : (int)this.nudRemindDays.Value;

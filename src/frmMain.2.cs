@@ -778,13 +778,15 @@ namespace EZContactBook
         {
             bool fl = (this.tblContacts.Columns.Count > 0) && (this.dataGridView1.SelectedRows.Count == 1);
             this.actEmail.Enabled = fl && (UUtils.GetStrValue(this.CurrentRow.Cells["h_email_1"].Value).Trim().Length > 0
+                                         || UUtils.GetStrValue(this.CurrentRow.Cells["h_email_2"].Value).Trim().Length > 0
                                          || UUtils.GetStrValue(this.CurrentRow.Cells["w_email"].Value).Trim().Length > 0);
             this.actOpenURL.Enabled = fl && (UUtils.GetStrValue(this.CurrentRow.Cells["w_web_page"].Value).Trim().Length > 0
                                          || UUtils.GetStrValue(this.CurrentRow.Cells["h_web_page"].Value).Trim().Length > 0);
             this.actCallPhone.Enabled = fl && (UUtils.GetStrValue(this.CurrentRow.Cells["h_phone_no"].Value).Trim().Length > 0
                                          || UUtils.GetStrValue(this.CurrentRow.Cells["h_cell_no"].Value).Trim().Length > 0
                                          || UUtils.GetStrValue(this.CurrentRow.Cells["w_phone_no"].Value).Trim().Length > 0
-                                         || UUtils.GetStrValue(this.CurrentRow.Cells["w_toll_free"].Value).Trim().Length > 0);
+                                         || UUtils.GetStrValue(this.CurrentRow.Cells["w_toll_free"].Value).Trim().Length > 0
+                                         || UUtils.GetStrValue(this.CurrentRow.Cells["w_cell_no"].Value).Trim().Length > 0);
             this.actEdit.Enabled = fl;
             fl = (this.tblContacts.Columns.Count > 0) && (this.tblContacts.Rows.Count > 0);
             this.actBookPrintPreview.Enabled = fl;

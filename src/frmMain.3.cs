@@ -876,12 +876,13 @@ namespace EZContactBook
             DateTime dtEnd = DateTime.Now;
             TimeSpan ts = dtEnd - dtStart;
             string result = "";
-            // The minutes part is added only when at least two whole minutes have passed.
+            // The minutes part is added only when at least two whole minutes have passed; the
+            // seconds are then those left over.
             if ((int)ts.TotalMinutes > 1)
             {
-                result += ts.TotalMinutes + " min, ";
+                result += (int)ts.TotalMinutes + " min, ";
             }
-            result += ((int)ts.TotalMilliseconds / 1000).ToString() + " sec";
+            result += ((int)ts.TotalMinutes > 1 ? ts.Seconds : (int)ts.TotalSeconds) + " sec";
             return result;
 
         }

@@ -110,6 +110,7 @@ namespace EZContactBook
                         // With no Group column every row goes into this single prompted group, and
                         // catID stays fixed for the whole file.
                         catID = PromptEnterGroup();
+                        if (catID == -1) return;
                     }
 
                     //-- Fetching the target fields --//

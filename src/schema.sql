@@ -43,7 +43,7 @@ CREATE TABLE contacts (
   w_state_prov VARCHAR(3) DEFAULT '',
   w_zip_postal VARCHAR(10) DEFAULT '',
   w_country VARCHAR(50) DEFAULT '',
-  notes VARCHAR(4000) DEFAULT '',
+  notes BLOB SUB_TYPE TEXT DEFAULT '',
   custom_1 VARCHAR(50) DEFAULT '',
   custom_2 VARCHAR(50) DEFAULT '',
   custom_3 VARCHAR(50) DEFAULT '',
