@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
 using System.Diagnostics;
@@ -75,6 +76,7 @@ namespace EZContactBook.Tests
 
         public void Dispose()
         {
+            foreach (Timer timer in answerers) timer.Dispose();
             Stop();
             if (savedPath != null) Environment.SetEnvironmentVariable("PATH", savedPath);
         }
@@ -186,7 +188,39 @@ namespace EZContactBook.Tests
         /// <summary>Answers the next message box with the button that answer picks from its text.</summary>
         public void OnMessage(Func<string, DialogResult> answer)
         {
-            OnForm(f => f.GetType().Name == "MessageBoxForm", f => f.DialogResult = answer(MessageText(f)));
+            OnForm(IsMessageBox, f => f.DialogResult = answer(MessageText(f)));
+        }
+
+        /// <summary>Answers the next message boxes in turn with the buttons given; returns their texts.</summary>
+        public List<string> OnMessages(params DialogResult[] answers)
+        {
+            return AnswerInTurn(IsMessageBox, answers.Length, (box, i) =>
+            {
+                string text = MessageText(box);
+                box.DialogResult = answers[i];
+                return text;
+            });
+        }
+
+        /// <summary>
+        /// Answers the next count forms that match, in turn, with answer(form, turn); returns what
+        /// each answer read from its form.
+        /// </summary>
+        public List<string> AnswerInTurn(Func<Form, bool> match, int count, Func<Form, int, string> answer)
+        {
+            List<string> seen = new List<string>();
+            Action next = null;
+            next = () =>
+            {
+                if (seen.Count < count) OnForm(match, f => { seen.Add(answer(f, seen.Count)); next(); });
+            };
+            next();
+            return seen;
+        }
+
+        static bool IsMessageBox(Form f)
+        {
+            return f.GetType().Name == "MessageBoxForm";
         }
 
         /// <summary>
@@ -210,9 +244,13 @@ namespace EZContactBook.Tests
                 .OrderByDescending(s => s.Length).FirstOrDefault();
         }
 
-        static void OnForm(Func<Form, bool> match, Action<Form> answer)
+        // The answerers still waiting when the test ends, so none answers a later test's forms.
+        readonly List<Timer> answerers = new List<Timer>();
+
+        void OnForm(Func<Form, bool> match, Action<Form> answer)
         {
             Timer timer = new Timer();
+            answerers.Add(timer);
             timer.Interval = 50;
             timer.Tick += delegate
             {

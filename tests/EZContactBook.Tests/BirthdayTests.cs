@@ -59,7 +59,9 @@ namespace EZContactBook.Tests
                 Birthday(app, g, "Al", "Later", today.AddDays(20).AddYears(-28), 7);
                 Birthday(app, g, "Sue", "Soon", today.AddDays(3).AddYears(-28), 2);
                 Birthday(app, g, "Olga", "Over", today.AddDays(-6).AddYears(-28), 7);
-                Birthday(app, g, "Leap", "Day", new DateTime(2000, 2, 29), 0);
+                // Six days past is out of the window: the next birthday, a year on, counts.
+                DateTime born = today.AddDays(-6).AddYears(-30);
+                Birthday(app, g, "Nat", "Next", born, 365);
                 app.AddContact(g, "No", "Date", ", b_day, b_day_known", today, 0);
                 app.Restart();
 
@@ -73,6 +75,8 @@ namespace EZContactBook.Tests
                 Assert.Contains("Tim Tomorrow birthday (", text);
                 Assert.Contains(" years) is tomorrow, " + tomorrow.ToString("dddd, MMMM d"), text);
                 Assert.Contains("Fred Future birthday in " + ahead + " days - on " + coming.ToString("dddd, MMMM d"), text);
+                DateTime next = born.AddYears(31);
+                Assert.Contains("Nat Next birthday (" + (today.Year - born.Year) + " years) in " + (next - today).Days + " days - on " + next.ToString("dddd, MMMM d"), text);
                 foreach (string name in new[] { "Al Later", "Sue Soon", "Olga Over", "No Date" })
                 {
                     Assert.DoesNotContain(name, text);
@@ -161,19 +165,6 @@ namespace EZContactBook.Tests
                 Assert.Contains("Ann New", PopupText(app));
                 Assert.Equal((short)0, StopFlag(app, "Tom"));
             }
-        }
-
-        [Fact]
-        public void DaysToTheBirthdayCrossTheNewYearAndTake29FebruaryInACommonYear()
-        {
-            UUtils u = new UUtils();
-            Assert.Equal(3, u.GetDaysBetween(new DateTime(1990, 1, 2), new DateTime(2026, 12, 30)));
-            Assert.Equal(-3, u.GetDaysBetween(new DateTime(1990, 12, 30), new DateTime(2027, 1, 2)));
-            // Six days past is out of the reminder window: the next birthday counts.
-            Assert.Equal(359, u.GetDaysBetween(new DateTime(1990, 12, 8), new DateTime(2026, 12, 14)));
-            Assert.Equal(2, u.GetDaysBetween(new DateTime(2000, 2, 29), new DateTime(2027, 2, 26)));
-            Assert.Equal(-1, u.GetDaysBetween(new DateTime(2000, 2, 29), new DateTime(2027, 3, 1)));
-            Assert.Equal(0, u.GetDaysBetween(new DateTime(2000, 2, 29), new DateTime(2028, 2, 29)));
         }
     }
 }

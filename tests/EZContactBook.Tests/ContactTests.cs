@@ -93,6 +93,8 @@ namespace EZContactBook.Tests
                     Box(f, "last_name").Text = "Dough";
                     ((RadioButton)f.Controls["rbBusiness"]).Checked = true;
                     ((CheckBox)f.Controls["chkSender"]).Checked = true;
+                    ((CheckBox)f.Controls["chkBirthdayKnown"]).Checked = true;
+                    ((DateTimePicker)f.Controls["dtpBirthday"]).Value = new DateTime(DateTime.Today.Year, 3, 20);
                 });
                 app.Call("dataGridView1_KeyDown", app.Grid, new KeyEventArgs(Keys.Return));
                 Assert.Equal("(555) 123-4567", phone);
@@ -101,6 +103,8 @@ namespace EZContactBook.Tests
                 Assert.Equal("5551234567", app.Sql("SELECT h_phone_no FROM contacts WHERE id = ?", jane));
                 Assert.Equal("Business", app.Sql("SELECT custom_1 FROM contacts WHERE id = ?", jane));
                 Assert.Equal("", app.Sql("SELECT custom_1 FROM contacts WHERE id = ?", john));
+                // A date in this year means the year is not known: it is kept as year 1.
+                Assert.Equal(new DateTime(1, 3, 20), app.Sql("SELECT b_day FROM contacts WHERE id = ?", jane));
 
                 OnEditor(app, f => Box(f, "first_name").Text = "Changed", false);
                 app.Click("miEditContact");

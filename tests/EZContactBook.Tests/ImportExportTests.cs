@@ -12,14 +12,15 @@ namespace EZContactBook.Tests
 {
     public class ImportExportTests
     {
-        const string Notes = "Likes \"tea\", and\ncoffee";
+        // Longer than the 4000 characters that a plain text column would hold.
+        static readonly string Notes = "Likes \"tea\", and\ncoffee" + new string('.', 6000);
 
-        // Three contacts in Friends, shown in the grid: one name with a comma, one note with
-        // quotes, a comma and a line break.
+        // Three contacts in Friends, shown in the grid: one name with a comma, one extension with
+        // a comma, one long note with quotes, a comma and a line break.
         static void AddFriends(AppFixture app)
         {
             int friends = app.AddGroup("Friends");
-            app.AddContact(friends, "Ann", "Lee", ", w_company", "Acme");
+            app.AddContact(friends, "Ann", "Lee", ", w_company, w_extension", "Acme", "5,6");
             app.AddContact(friends, "Jane", "Doe", ", h_phone_no, notes, b_day, b_day_known", "5551234567", Notes, new DateTime(1980, 3, 15), 1);
             app.AddContact(friends, "John", "Smith, Jr.", ", h_phone_no", "5550001111");
             app.ShowGroup("Friends");
@@ -39,32 +40,15 @@ namespace EZContactBook.Tests
             app.Get<ToolStripMenuItem>("miImportFromTextFile").PerformClick();
         }
 
-        // Answers message boxes in turn and keeps their texts.
-        static List<string> OnMessages(AppFixture app, params DialogResult[] answers)
-        {
-            List<string> seen = new List<string>();
-            Action<int> next = null;
-            next = i => { if (i < answers.Length) app.OnMessage(text => { seen.Add(text); next(i + 1); return answers[i]; }); };
-            next(0);
-            return seen;
-        }
-
         // Answers the duplicate prompts in turn and keeps their texts.
         static List<string> OnDuplicates(AppFixture app, params MemoryBoxResult[] answers)
         {
-            List<string> seen = new List<string>();
-            Action<int> next = null;
-            next = i =>
+            return app.AnswerInTurn(f => f is MemoryBox, answers.Length, (box, i) =>
             {
-                if (i < answers.Length) app.OnDialog<MemoryBox>(box =>
-                {
-                    seen.Add(box.Controls.OfType<Label>().Single().Text);
-                    box.Controls.OfType<Button>().Single(b => (MemoryBoxResult)b.Tag == answers[i]).PerformClick();
-                    next(i + 1);
-                });
-            };
-            next(0);
-            return seen;
+                string text = box.Controls.OfType<Label>().Single().Text;
+                box.Controls.OfType<Button>().Single(b => (MemoryBoxResult)b.Tag == answers[i]).PerformClick();
+                return text;
+            });
         }
 
         static void OnSelectGroup(AppFixture app, string name)
@@ -106,7 +90,7 @@ namespace EZContactBook.Tests
                 Assert.StartsWith("Group,First Name,Last Name,Phone No,Cell,", records[0]);
                 Assert.EndsWith(",Notes,Last Modified", records[0]);
                 Assert.StartsWith("Friends,Jane,Doe,(555) 123-4567,", records[2]);
-                Assert.Equal("\"Likes \"\"tea\"\", and\ncoffee\"", Fields(records[2])[31]);
+                Assert.Equal("\"" + Notes.Replace("\"", "\"\"") + "\"", Fields(records[2])[31]);
                 Assert.StartsWith("Friends,John,\"Smith, Jr.\",(555) 000-1111,", records[3]);
             }
         }
@@ -124,7 +108,7 @@ namespace EZContactBook.Tests
             using (AppFixture app = new AppFixture())
             {
                 app.Start();
-                List<string> messages = OnMessages(app, DialogResult.OK);
+                List<string> messages = app.OnMessages(DialogResult.OK);
                 ImportFromText(app, path);
 
                 Assert.Equal(new[] { "Import result:\r\n\r\n - Imported 3 new records\r\n - Updated 0 records\r\n - Ignored 0 records\r\n - Added new groups: 1" }, messages);
@@ -135,6 +119,8 @@ namespace EZContactBook.Tests
                 Assert.Equal(Notes, Field(app, "Jane", "notes"));
                 Assert.Equal(new DateTime(1980, 3, 15), Field(app, "Jane", "b_day"));
                 Assert.Equal("Acme", Field(app, "Ann", "w_company"));
+                // The import keeps only the digits of Ext., as of phone numbers.
+                Assert.Equal("56", Field(app, "Ann", "w_extension"));
             }
         }
 
@@ -150,7 +136,7 @@ namespace EZContactBook.Tests
 
                 // No skips Ann; Yes to all updates Jane and John without asking.
                 List<string> asked = OnDuplicates(app, MemoryBoxResult.No, MemoryBoxResult.YesToAll);
-                List<string> messages = OnMessages(app, DialogResult.OK);
+                List<string> messages = app.OnMessages(DialogResult.OK);
                 ImportFromText(app, path);
                 Assert.Equal(2, asked.Count);
                 Assert.Equal("Database already contains a contact 'Ann Lee'.\r\n\r\nWould you like to update it?", asked[0]);
@@ -163,7 +149,7 @@ namespace EZContactBook.Tests
                 // Cancel stops: John is neither asked about nor written.
                 app.Sql("UPDATE contacts SET h_city = 'Changed'");
                 asked = OnDuplicates(app, MemoryBoxResult.Yes, MemoryBoxResult.Cancel);
-                messages = OnMessages(app, DialogResult.OK);
+                messages = app.OnMessages(DialogResult.OK);
                 ImportFromText(app, path);
                 Assert.Equal(2, asked.Count);
                 Assert.Contains("Updated 1 records", messages.Single());
@@ -200,7 +186,7 @@ namespace EZContactBook.Tests
                     }
                     ((Button)f.Controls["btnOK"]).PerformClick();
                 });
-                List<string> messages = OnMessages(app, DialogResult.OK);
+                List<string> messages = app.OnMessages(DialogResult.OK);
                 ImportFromText(app, path);
 
                 Assert.Equal(new[] { "Given", "Surname" }, offered);
@@ -229,7 +215,7 @@ namespace EZContactBook.Tests
 
                 OnSelectGroup(app, "Friends");
                 app.OnDialog<frmImportMapping>(f => ((Button)f.Controls["btnOK"]).PerformClick());
-                List<string> messages = OnMessages(app, DialogResult.OK);
+                List<string> messages = app.OnMessages(DialogResult.OK);
                 ImportFromText(app, path);
                 Assert.Equal(new[] { "First Name is not mapped - cannot import" }, messages);
 
@@ -242,9 +228,21 @@ namespace EZContactBook.Tests
                     ((Button)f.Controls["btnLink"]).PerformClick();
                     ((Button)f.Controls["btnOK"]).PerformClick();
                 });
-                messages = OnMessages(app, DialogResult.OK);
+                messages = app.OnMessages(DialogResult.OK);
                 ImportFromText(app, path);
                 Assert.Equal(new[] { "Last Name is not mapped - cannot import" }, messages);
+                Assert.Equal(0L, Convert.ToInt64(app.Sql("SELECT COUNT(*) FROM contacts")));
+            }
+            // With no group yet, a blank name for the new one stops the import.
+            using (AppFixture app = new AppFixture())
+            {
+                app.Start();
+                string path = Path.Combine(app.Home, "people.csv");
+                File.WriteAllText(path, "First Name,Last Name\r\nMary,Major\r\n");
+                app.OnDialog<InputBoxDialog>(d => ((Button)d.Controls["btnOK"]).PerformClick());
+                List<string> messages = app.OnMessages(DialogResult.OK, DialogResult.OK);
+                ImportFromText(app, path);
+                Assert.Equal(new[] { "Group Name cannot be blank" }, messages);
                 Assert.Equal(0L, Convert.ToInt64(app.Sql("SELECT COUNT(*) FROM contacts")));
             }
         }
@@ -257,7 +255,7 @@ namespace EZContactBook.Tests
             {
                 app.Start();
                 AddFriends(app);
-                List<string> messages = OnMessages(app, DialogResult.Yes, DialogResult.OK);
+                List<string> messages = app.OnMessages(DialogResult.Yes, DialogResult.OK);
                 app.Get<ToolStripMenuItem>("miExportToOutlook").PerformClick();
                 Assert.StartsWith("MS Outlook doesn't seem to be installed on this computer.", messages[0]);
                 Assert.Equal("3 contacts have been exported in 0 sec", messages[1]);
@@ -267,7 +265,7 @@ namespace EZContactBook.Tests
                 app.ShowGroup("Office");
                 OnSelectGroup(app, "Office");
                 List<string> asked = OnDuplicates(app, MemoryBoxResult.NoToAll);
-                messages = OnMessages(app, DialogResult.Yes, DialogResult.OK);
+                messages = app.OnMessages(DialogResult.Yes, DialogResult.OK);
                 app.Get<ToolStripMenuItem>("miImportFromOutlook").PerformClick();
                 Assert.Contains("'Ann Lee'", asked.Single());
                 Assert.Equal("Import result:\r\n\r\n - Imported 0 new records\r\n - Updated 0 records\r\n - Ignored 3 records", messages[1]);
@@ -285,7 +283,7 @@ namespace EZContactBook.Tests
                     d.DefaultValue = "Outlook";
                     ((Button)d.Controls["btnOK"]).PerformClick();
                 });
-                List<string> messages = OnMessages(app, DialogResult.Yes, DialogResult.OK);
+                List<string> messages = app.OnMessages(DialogResult.Yes, DialogResult.OK);
                 app.Get<ToolStripMenuItem>("miImportFromOutlook").PerformClick();
                 Assert.Equal("Import result:\r\n\r\n - Imported 3 new records\r\n - Updated 0 records\r\n - Ignored 0 records", messages[1]);
                 Assert.Equal("Outlook", GroupOf(app, "John"));
@@ -301,10 +299,10 @@ namespace EZContactBook.Tests
             {
                 app.Start();
                 AddFriends(app);
-                List<string> messages = OnMessages(app, DialogResult.No);
+                List<string> messages = app.OnMessages(DialogResult.No);
                 app.Get<ToolStripMenuItem>("miExportToOutlook").PerformClick();
                 Assert.Contains("export data to MS Outlook?", messages.Single());
-                messages = OnMessages(app, DialogResult.No);
+                messages = app.OnMessages(DialogResult.No);
                 app.Get<ToolStripMenuItem>("miImportFromOutlook").PerformClick();
                 Assert.Contains("import data from MS Outlook?", messages.Single());
                 Assert.False(File.Exists(Path.Combine(app.Home, ".config", "Outlook stand-in", "contacts.xml")));
@@ -312,13 +310,16 @@ namespace EZContactBook.Tests
         }
 
         [Fact]
-        public void ProgressBarStopCountsEachSecondOnce()
+        public void ProgressBarStopCountsEachSecondOnceAndWholeMinutesFromTwoOn()
         {
             using (AppFixture app = new AppFixture())
             {
                 app.Start();
-                typeof(frmMain).GetField("dtStart", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(app.Form, DateTime.Now.AddSeconds(-3));
+                FieldInfo start = typeof(frmMain).GetField("dtStart", BindingFlags.NonPublic | BindingFlags.Instance);
+                start.SetValue(app.Form, DateTime.Now.AddSeconds(-3));
                 Assert.Equal("3 sec", app.Call("ProgressBarStop"));
+                start.SetValue(app.Form, DateTime.Now.AddSeconds(-150));
+                Assert.Equal("2 min, 30 sec", app.Call("ProgressBarStop"));
             }
         }
     }

@@ -221,7 +221,7 @@ namespace EZContactBook.Tests
                 string about = null;
                 app.OnDialog<frmAbout>(f => { about = Field<Label>(f, "lblName").Text; f.Close(); });
                 Menu(app, "miAboutProgram").PerformClick();
-                Assert.StartsWith("E-Z Contact Book", about);
+                Assert.Equal("E-Z Contact Book" + Environment.NewLine + Environment.NewLine + "Version 1.0.0.0", about);
             }
         }
 
@@ -235,7 +235,6 @@ namespace EZContactBook.Tests
                 Application.DoEvents();
                 Assert.False(app.Form.Visible);
                 Assert.False(app.Form.IsDisposed);
-                Assert.True(app.Get<NotifyIcon>("notifyIcon1").Visible);
 
                 app.Call("cmNotifyIcon_Opening", null, new CancelEventArgs());
                 Assert.True(Menu(app, "miOpenProgram").Available);

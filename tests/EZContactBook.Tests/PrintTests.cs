@@ -27,21 +27,6 @@ namespace EZContactBook.Tests
             Environment.SetEnvironmentVariable("CUPS_SERVER", null);
         }
 
-        /// <summary>Answers the next count message boxes with OK; returns their texts.</summary>
-        List<string> AnswerMessages(int count)
-        {
-            List<string> texts = new List<string>();
-            Func<string, DialogResult> answer = null;
-            answer = text =>
-            {
-                texts.Add(text);
-                if (texts.Count < count) app.OnMessage(answer);
-                return DialogResult.OK;
-            };
-            app.OnMessage(answer);
-            return texts;
-        }
-
         static string[] Lines(string text)
         {
             return text.Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0).ToArray();
@@ -92,7 +77,7 @@ namespace EZContactBook.Tests
             app.ShowGroup("Friends");
             ReachTests.Select(app, "Bob");
             List<string> shown = ReachTests.Pick<frmSelectAddress>(app, 0);
-            List<string> messages = AnswerMessages(1);
+            List<string> messages = app.OnMessages(DialogResult.OK);
 
             app.Get<ToolStripMenuItem>("miPrintEnvelope").PerformClick();
             Assert.Equal(new[] { "Personal : 22 Maple Rd, Toronto  M5V 2T6", "Business : Acme Ltd, 9 Bay St, Toronto" }, shown);
@@ -108,12 +93,12 @@ namespace EZContactBook.Tests
             app.AddContact(friends, "Carl", "Nowhere");
             app.ShowGroup("Friends");
             app.SelectRows(0, 1);
-            List<string> messages = AnswerMessages(1);
+            List<string> messages = app.OnMessages(DialogResult.OK);
             app.Get<ToolStripMenuItem>("miGridPrintEnvelope").PerformClick();
             Assert.StartsWith("Sender address not specified, please setup one.", messages.Single());
 
             AddSender();
-            messages = AnswerMessages(2);
+            messages = app.OnMessages(DialogResult.OK, DialogResult.OK);
             app.Get<ToolStripMenuItem>("miGridPrintEnvelope").PerformClick();
             Assert.Equal(2, messages.Count);
             Assert.Contains("Recipient Carl Nowhere address is empty." + Environment.NewLine + "Envelope can not be printed.", messages);

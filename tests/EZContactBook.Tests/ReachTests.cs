@@ -10,7 +10,8 @@ namespace EZContactBook.Tests
     public class ReachTests
     {
         // Ann: two phones, two email addresses, a web page and a work address. Bob: one phone, one
-        // email address, both addresses. Carl: nothing. URLs go to a recording xdg-open.
+        // email address, both addresses. Carl: nothing. Dora: only a Bus. Cell and an additional
+        // email address. URLs go to a recording xdg-open.
         static AppFixture Start()
         {
             AppFixture app = new AppFixture();
@@ -21,6 +22,7 @@ namespace EZContactBook.Tests
             app.AddContact(g, "Bob", "Both", ", h_phone_no, h_email_1, h_street_address1, h_city, h_country, w_street_address_1, w_city",
                 "5550000", "bob@home.example", "22 Maple Rd", "Toronto", "Canada", "9 Bay St", "Toronto");
             app.AddContact(g, "Carl", "Nowhere");
+            app.AddContact(g, "Dora", "Desk", ", w_cell_no, h_email_2", "2125551111", "dora@extra.example");
             app.ShowGroup("Friends");
             app.FakeOpener();
             return app;
@@ -61,13 +63,16 @@ namespace EZContactBook.Tests
                     Assert.Equal(new[] { "Phone No : 555-1234", "Bus. Phone No : (212) 555-9876" }, shown);
                     Select(app, "Bob");
                     app.Get<ToolStripMenuItem>("miGridCall").PerformClick();
+                    Select(app, "Dora");
+                    app.Click("miCall");
                 }
             }
             finally
             {
                 Console.SetOut(stdout);
             }
-            Assert.Equal("Skype stand-in: calling 2125559876" + Environment.NewLine + "Skype stand-in: calling 5550000" + Environment.NewLine, output.ToString());
+            Assert.Equal("Skype stand-in: calling 2125559876" + Environment.NewLine + "Skype stand-in: calling 5550000" + Environment.NewLine
+                + "Skype stand-in: calling 2125551111" + Environment.NewLine, output.ToString());
         }
 
         [Fact]
@@ -81,7 +86,9 @@ namespace EZContactBook.Tests
                 Assert.Equal(new[] { "ann@home.example", "ann@work.example" }, shown);
                 Select(app, "Bob");
                 app.Get<ToolStripButton>("btnEmail").PerformClick();
-                Assert.Equal(new[] { "mailto:ann@work.example", "mailto:bob@home.example" }, app.Opened(2));
+                Select(app, "Dora");
+                app.Click("miSendEmail");
+                Assert.Equal(new[] { "mailto:ann@work.example", "mailto:bob@home.example", "mailto:dora@extra.example" }, app.Opened(3));
             }
         }
 
