@@ -200,7 +200,6 @@ namespace EZContactBook
                 cmd.Parameters.Add("id", FbDbType.Integer).Value = ID;
                 cmd.ExecuteNonQuery();
             }
-            LastModified = (DateTime)values[values.Length - 1];
         }
     }
 }

@@ -23,7 +23,6 @@ namespace VCLClasses
         public string this[int index]
         {
             get { return strings[index]; }
-            set { strings[index] = value; }
         }
 
         public int Add(string s)

@@ -23,7 +23,6 @@ namespace EZContactBook
 		private Font titleFont;
 		private string title = "";
 		private string content = "";
-		private Rectangle contentArea;
 		private Phase phase = Phase.Hidden;
 		private int phaseStart;
 		private int timeToShow, timeToStay, timeToHide;
@@ -107,24 +106,11 @@ namespace EZContactBook
 			this.Invalidate();
 		}
 
-		// Wraps the content to the width of ContentRectangle; when it needs more height than the
-		// skin gives, the popup grows by the difference (the skin is stretched).
+		// The popup keeps the skin's size.
 		private void LayOut()
 		{
 			Size size = this.skin != null ? this.skin.Size : new Size(200, 120);
-			this.contentArea = this.ContentRectangle;
-			using (Graphics g = this.CreateGraphics())
-			{
-				SizeF needed = g.MeasureString(this.content, this.Font, this.contentArea.Width);
-				int extra = (int)Math.Ceiling(needed.Height) - this.contentArea.Height;
-				if (extra > 0)
-				{
-					this.contentArea.Height += extra;
-					size.Height += extra;
-				}
-			}
 			Rectangle wa = Screen.PrimaryScreen.WorkingArea;
-			size.Height = Math.Min(size.Height, wa.Height);
 			this.Bounds = new Rectangle(wa.Right - size.Width, wa.Bottom - size.Height, size.Width, size.Height);
 		}
 
@@ -209,16 +195,6 @@ namespace EZContactBook
 			get { return this.closeBitmap == null ? Rectangle.Empty : new Rectangle(this.closeLocation, this.closeBitmap.Size); }
 		}
 
-		private bool IsClickable(Point p)
-		{
-			return this.CloseRectangle.Contains(p) || (this.TitleClickable && this.TitleRectangle.Contains(p)) || this.contentArea.Contains(p);
-		}
-
-		private void TaskbarNotifier_MouseMove(object sender, MouseEventArgs e)
-		{
-			this.Cursor = this.IsClickable(e.Location) ? Cursors.Hand : Cursors.Default;
-		}
-
 		// The close button lies over the title, so it is tested first.
 		private void TaskbarNotifier_MouseClick(object sender, MouseEventArgs e)
 		{
@@ -236,7 +212,7 @@ namespace EZContactBook
 			{
 				handler = this.TitleClick;
 			}
-			else if (this.contentArea.Contains(e.Location))
+			else if (this.ContentRectangle.Contains(e.Location))
 			{
 				handler = this.ContentClick;
 			}
@@ -266,7 +242,7 @@ namespace EZContactBook
 				g.DrawString(this.title, this.titleFont, SystemBrushes.ControlText, titleArea, format);
 				format.Trimming = StringTrimming.EllipsisWord;
 				format.FormatFlags = 0;
-				g.DrawString(this.content, this.Font, SystemBrushes.ControlText, this.contentArea, format);
+				g.DrawString(this.content, this.Font, SystemBrushes.ControlText, this.ContentRectangle, format);
 			}
 			if (this.closeBitmap != null)
 			{
@@ -310,7 +286,6 @@ namespace EZContactBook
 			base.StartPosition = FormStartPosition.Manual;
 			base.TopMost = true;
 			base.MouseClick += new MouseEventHandler(this.TaskbarNotifier_MouseClick);
-			base.MouseMove += new MouseEventHandler(this.TaskbarNotifier_MouseMove);
 			base.Paint += new PaintEventHandler(this.TaskbarNotifier_Paint);
 			base.ResumeLayout(false);
 		}

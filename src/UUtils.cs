@@ -67,14 +67,12 @@ namespace EZContactBook
         }
 
         /// <summary>
-        /// True for a true bool, a non-zero number or the text "true"; false for nulls.
+        /// True for a true bool or a non-zero number; false for nulls.
         /// </summary>
         public static bool GetBoolValue(object AValue)
         {
             if (AValue == null || AValue == DBNull.Value) return false;
             if (AValue is bool) return (bool)AValue;
-            bool b;
-            if (bool.TryParse(AValue.ToString(), out b)) return b;
             return GetIntValue(AValue) != 0;
         }
 

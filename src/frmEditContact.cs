@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using FirebirdSql.Data.FirebirdClient;
 namespace EZContactBook
 {
 	/// <summary>
@@ -60,10 +59,8 @@ namespace EZContactBook
 		/// </summary>
 		public Font EditorFont
 		{
-			get { return this.txtNotes.Font; }
 			set
 			{
-				if (value == null) return;
 				foreach (Control c in this.Controls)
 				{
 					if (c is TextBox || c is ComboBox) c.Font = value;
@@ -76,7 +73,6 @@ namespace EZContactBook
 			if (mode == EditorMode.New)
 			{
 				this.currContact = new Contact();
-				this.currContact.IsNew = true;
 				this.currContact.GroupID = groupId;
 				this.Text = "New Contact";
 			}
@@ -156,15 +152,7 @@ namespace EZContactBook
 			c.IsSender = this.chkSender.Checked;
 			// A sender needs an address type; custom_1 holds it.
 			if (c.IsSender && c.AddressType == AddressType.Unknown) c.AddressType = AddressType.Personal;
-			try
-			{
-				c.Save();
-			}
-			catch (FbException ex)
-			{
-				MessageBox.Show(ex.Message, "Can not save contact", MessageBoxButtons.OK, MessageBoxIcon.Stop);
-				return;
-			}
+			c.Save();
 			this.DialogResult = DialogResult.OK;
 		}
 

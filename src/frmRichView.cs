@@ -30,11 +30,6 @@ namespace EZContactBook
 		public void PrintEnvelope()
 		{
 			string templateFile = Path.Combine(Application.StartupPath, "Envelope.rtf");
-			if (!File.Exists(templateFile))
-			{
-				MessageBox.Show("Envelope template " + templateFile + " not found.", "Can not print envelope", MessageBoxButtons.OK, MessageBoxIcon.Stop);
-				return;
-			}
 			this.rtbEnvelope.LoadFile(templateFile, RichTextBoxStreamType.RichText);
 			this.recipientLine = Array.FindIndex(this.rtbEnvelope.Lines, line => line.Contains("[R1]"));
 			this.FillPlaces("S", this.listSenderData);
@@ -49,24 +44,8 @@ namespace EZContactBook
 				}
 				printDocument.DocumentName = "Envelope";
 				printDocument.DefaultPageSettings.Landscape = true;
-				// An envelope size if the printer has one; otherwise its default paper is used.
-				foreach (PaperSize paperSize in printDocument.PrinterSettings.PaperSizes)
-				{
-					if (paperSize.Kind == PaperKind.DLEnvelope || paperSize.Kind == PaperKind.Number10Envelope)
-					{
-						printDocument.DefaultPageSettings.PaperSize = paperSize;
-						break;
-					}
-				}
 				printDocument.PrintPage += new PrintPageEventHandler(this.printDocument_PrintPage);
-				try
-				{
-					printDocument.Print();
-				}
-				catch (Exception ex)
-				{
-					MessageBox.Show("The envelope for " + this.listRecipientData[0] + " was not printed:" + Environment.NewLine + ex.Message, "Can not print envelope", MessageBoxButtons.OK, MessageBoxIcon.Stop);
-				}
+				printDocument.Print();
 			}
 		}
 		

@@ -43,10 +43,6 @@ namespace Microsoft.Office.Interop.Outlook
 
         public MAPIFolder GetDefaultFolder(OlDefaultFolders folder)
         {
-            if (folder != OlDefaultFolders.olFolderContacts)
-            {
-                throw new NotSupportedException("The Outlook stand-in has only a contacts folder.");
-            }
             return new MAPIFolder();
         }
     }
@@ -81,29 +77,18 @@ namespace Microsoft.Office.Interop.Outlook
         // 1-based, as in Outlook.
         public object Item(int index)
         {
-            if (index < 1 || index > list.Count)
-            {
-                throw new ArgumentOutOfRangeException("index", index, "Outlook items are numbered from 1 to Count.");
-            }
             return list[index - 1];
         }
 
         // The new item is written to the folder only by its Save().
         public object Add(OlItemType type)
         {
-            if (type != OlItemType.olContactItem)
-            {
-                throw new NotSupportedException("The Outlook stand-in holds only contact items.");
-            }
             return new ContactItem();
         }
     }
 
     public abstract class _ContactItem
     {
-        // Position in the folder file, or -1 while the item has not been saved.
-        internal int StoreIndex = -1;
-
         public string FirstName { get; set; }
         public string LastName { get; set; }
         public string HomeTelephoneNumber { get; set; }
@@ -133,19 +118,11 @@ namespace Microsoft.Office.Interop.Outlook
         public string BusinessAddressCountry { get; set; }
         public string BusinessHomePage { get; set; }
 
-        // A new item is appended to the folder file; one read from it is written back in place.
+        // The item is appended to the folder file.
         public void Save()
         {
             List<ContactItem> list = ContactStore.Load();
-            if (StoreIndex >= 0 && StoreIndex < list.Count)
-            {
-                list[StoreIndex] = (ContactItem)this;
-            }
-            else
-            {
-                StoreIndex = list.Count;
-                list.Add((ContactItem)this);
-            }
+            list.Add((ContactItem)this);
             ContactStore.Write(list);
         }
     }
@@ -179,10 +156,6 @@ namespace Microsoft.Office.Interop.Outlook
                     list = (List<ContactItem>)serializer.Deserialize(stream);
                 }
             }
-            for (int i = 0; i < list.Count; i++)
-            {
-                list[i].StoreIndex = i;
-            }
             return list;
         }
 
@@ -197,10 +170,6 @@ namespace Microsoft.Office.Interop.Outlook
             namespaces.Add("", "");
             using (XmlWriter writer = XmlWriter.Create(FilePath, settings))
             {
-                writer.WriteStartDocument();
-                writer.WriteComment(" Contacts folder of the Outlook stand-in (stubs/Outlook.cs), in place of"
-                    + " Outlook's default contacts folder. One <ContactItem> per contact; a missing"
-                    + " element is an empty field. ");
                 serializer.Serialize(writer, list, namespaces);
             }
         }
