@@ -880,9 +880,12 @@ namespace EZContactBook
             // seconds are then those left over.
             if ((int)ts.TotalMinutes > 1)
             {
-                result += (int)ts.TotalMinutes + " min, ";
+                result += (int)ts.TotalMinutes + " min, " + ts.Seconds + " sec";
             }
-            result += ((int)ts.TotalMinutes > 1 ? ts.Seconds : (int)ts.TotalSeconds) + " sec";
+            else
+            {
+                result += (int)ts.TotalSeconds + " sec";
+            }
             return result;
 
         }
