@@ -49,8 +49,8 @@ namespace EZContactBook
 			{
 				text = frmMain.u.CutStrToken(ref text2, ref empty, ",");
 				// Columns already visible stay out of Available, so each name sits in one list
-				// only.
-				if (defaultInstance.visible_columns.IndexOf(text) == -1)
+				// only. Whole entries are compared, so "City" is not taken for "Company City".
+				if (("," + defaultInstance.visible_columns).IndexOf("," + text + ",") == -1)
 				{
 					this.lbAvailable.Items.Add(text);
 				}
@@ -127,9 +127,8 @@ namespace EZContactBook
 			if (e.Data.GetDataPresent(DataFormats.StringFormat) && e.Effect == DragDropEffects.Move)
 			{
 				string text = (string)e.Data.GetData(DataFormats.StringFormat);
-				// FindString matches by prefix, so an item that starts with this text counts as
-				// present and blocks the drop.
-				bool flag = listBox.FindString(text) > -1;
+				// Only an item of exactly this text counts as present and blocks the drop.
+				bool flag = listBox.FindStringExact(text) > -1;
 				// Drag coordinates are screen-based; IndexFromPoint needs client ones.
 				Point client = listBox.PointToClient(new System.Drawing.Point(e.X, e.Y));
 				int num = listBox.IndexFromPoint(client);
@@ -175,9 +174,15 @@ namespace EZContactBook
 			this.lbAvailable.Items.Clear();
 			this.lbVisible.Items.Clear();
 			Settings defaultInstance = Settings.Default;
+			string visibleColumns = defaultInstance.visible_columns;
+			string nameFormat = defaultInstance.name_format;
 			defaultInstance.visible_columns = frmMain.DefaultColumns;
 			defaultInstance.name_format = "first_name,last_name";
 			this.LoadColumnsAndNameFormat();
+			// The defaults only fill the lists: Save stores them, Cancel keeps the settings as
+			// they were.
+			defaultInstance.visible_columns = visibleColumns;
+			defaultInstance.name_format = nameFormat;
 		}
 		
 		protected override void Dispose(bool disposing)

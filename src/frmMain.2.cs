@@ -411,18 +411,14 @@ namespace EZContactBook
             if (doCustom || IsPhoneNo)
             {
                 var cellBounds = new System.Drawing.Rectangle(e.CellBounds.X, e.CellBounds.Y, e.CellBounds.Width, e.CellBounds.Height);
+                bool isSelected = this.dataGridView1.SelectedRows.Contains(this.dataGridView1.Rows[e.RowIndex]);
                 using (var gridcellBrush = new SolidBrush(this.dataGridView1.GridColor))
                 using (var backBrush = new SolidBrush(e.CellStyle.BackColor))
                 using (var gridcellPen = new Pen(gridcellBrush))
+                using (Brush newBrush1 = new SolidBrush(isSelected ? this.dataGridView1.RowsDefaultCellStyle.SelectionBackColor : this.dataGridView1.DefaultCellStyle.BackColor))
+                using (Brush newBrush = new SolidBrush(isSelected ? Color.White : this.dataGridView1.ForeColor))
+                using (StringFormat format = new StringFormat())
                 {
-                    Brush newBrush1 = new SolidBrush(this.dataGridView1.DefaultCellStyle.BackColor);
-                    Brush newBrush = new SolidBrush(this.dataGridView1.ForeColor);
-                    bool isSelected = this.dataGridView1.SelectedRows.Contains(this.dataGridView1.Rows[e.RowIndex]);
-                    if (isSelected)
-                    {
-                        newBrush1 = new SolidBrush(this.dataGridView1.RowsDefaultCellStyle.SelectionBackColor);
-                        newBrush = Brushes.White;
-                    }
                     e.Graphics.FillRectangle(newBrush1, cellBounds);
                     // The default grid lines are redrawn by hand, because Handled stops the grid
                     // from painting them. Bottom and right lines are drawn for every cell, the
@@ -443,7 +439,7 @@ namespace EZContactBook
                     // a 3px offset.
                     int ypos = (e.CellBounds.Height - this.dataGridView1.Font.Height) / 2;
                     var textBounds = new RectangleF(e.CellBounds.X + 1, e.CellBounds.Y + ypos, e.CellBounds.Width, e.CellBounds.Height);
-                    u.DrawTaggedString(e.Graphics, value, e.CellStyle.Font, newBrush, textBounds, new StringFormat(), isSelected);
+                    u.DrawTaggedString(e.Graphics, value, e.CellStyle.Font, newBrush, textBounds, format, isSelected);
                     // Stops the grid from painting the default text over this drawing.
                     e.Handled = true;
                 }
@@ -464,7 +460,7 @@ namespace EZContactBook
         
         private void dataGridView1_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.Control && e.KeyCode == Keys.LButton)
+            if (e.Control && e.KeyCode == Keys.Delete)
             {
                 this.actDelete_Execute(this, null);
             }
@@ -883,9 +879,9 @@ namespace EZContactBook
                 using (frmSelectHyperlink f = new frmSelectHyperlink())
                 {
                     f.MailMode = false;
-                    f.PersonalURL = url1;
+                    f.PersonalURL = url2;
                     f.AdditionalURL = "";
-                    f.BusinessURL = url2;
+                    f.BusinessURL = url1;
                     f.ShowDialog(this);
                 }
             }

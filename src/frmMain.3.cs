@@ -180,6 +180,11 @@ namespace EZContactBook
             string sInp = (InputBox(" Rename group", AGroup.Name, ref business, ref res)).Trim();
             if (res == DialogResult.OK)
             {
+                if (sInp.Length == 0)
+                {
+                    MessageBox.Show("Group Name cannot be blank", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
                 int indxByID = groups.IndexOfKey(AGroup.Name);
                 int indxByName = groupsUpper.IndexOfKey(sInp.ToUpper());
                 // Reusing the group's own name is allowed, so a change of case only, or of the
@@ -976,7 +981,7 @@ namespace EZContactBook
                         string msg = ex.Message;
                         // Errors that mention WAB DLL get a pointer to the help page. Either way
                         // the export stops at the first failed save.
-                        if (msg.IndexOf("WAB DLL") > 0)
+                        if (msg.IndexOf("WAB DLL") > -1)
                         {
                             msg = "Compatibility error exporting to Outlook - see help page for solution. Error details : " + msg;
                         }

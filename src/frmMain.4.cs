@@ -240,7 +240,8 @@ namespace EZContactBook
                                 bNewCatAdded = false;
                                 // Each distinct group name is resolved per row. An unknown name
                                 // creates the group once, after which the reloaded list finds it.
-                                catID = GetCategoryID(vals[catIndex], ref bNewCatAdded);
+                                // A short row lacks the field; it counts as an empty one.
+                                catID = GetCategoryID(vals[catIndex] ?? "", ref bNewCatAdded);
                                 if (bNewCatAdded) totalGroupsAdded++;
                             }
 
@@ -250,6 +251,7 @@ namespace EZContactBook
                 }
                 finally
                 {
+                    if (csvr != null) csvr.Dispose();
                     ProgressBarStop();
                     dataGridView1.Visible = true;
                     Cursor.Current = Cursors.Default;
@@ -856,6 +858,7 @@ namespace EZContactBook
 
             Bitmap bmpSkin = new Bitmap(skin);
             int bmpWidth = bmpSkin.Width;
+            bmpSkin.Dispose();
             // The close button and text areas are placed relative to the skin's width, so a skin
             // with different artwork still lines up.
             int closeX = bmpWidth - 20;
@@ -988,15 +991,15 @@ namespace EZContactBook
         /// </summary>
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
-            // Escape clears the search. Every other key returns false without calling the base
-            // method, so this override never handles any other command key.
+            // Escape clears the search. Every other key goes to the base method, which handles
+            // the form's other command keys.
             if (keyData == Keys.Escape)
             {
                 ResetSearch();
                 this.edtSearch.Focus();
                 return true;
             }
-            return false;
+            return base.ProcessCmdKey(ref msg, keyData);
         }
 
         private void edtSearch_TextChanged(object sender, EventArgs e)

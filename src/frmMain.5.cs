@@ -78,9 +78,6 @@ namespace EZContactBook
                 e.Graphics.FillRectangle(BackBrush, e.Node.Bounds);
 
                 Font fnt = ((TreeView)sender).Font;
-                Icon ico;
-
-                ico = System.Drawing.Icon.FromHandle(((Bitmap)imageListTreeView.Images[IcoIdx]).GetHicon());
                 if (!isCategory)
                 {
                     int n;
@@ -90,13 +87,12 @@ namespace EZContactBook
                         n = 6;
                     else
                         n = 5;
-                    Icon ico2 = Icon.FromHandle(((Bitmap)imageListTreeView.Images[n]).GetHicon());
-                    e.Graphics.DrawIcon(ico2, e.Bounds.X + 7, e.Node.Bounds.Y);
+                    imageListTreeView.Draw(e.Graphics, e.Bounds.X + 7, e.Node.Bounds.Y, n);
                 }
 
                 // The node icon sits just left of the text bounds, one image width plus 4 pixels
                 // before it.
-                e.Graphics.DrawIcon(ico, e.Node.Bounds.X - imageListTreeView.ImageSize.Width - 4, e.Node.Bounds.Y);
+                imageListTreeView.Draw(e.Graphics, e.Node.Bounds.X - imageListTreeView.ImageSize.Width - 4, e.Node.Bounds.Y, IcoIdx);
                 TextRenderer.DrawText(e.Graphics, e.Node.Text, fnt, e.Node.Bounds, ForeColor);
             }
         }

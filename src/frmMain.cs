@@ -38,6 +38,7 @@ namespace EZContactBook
             {
                 IsBusiness = dialog.IsBusiness;
             }
+            dialog.Dispose();
             return result;
         }
 
@@ -600,10 +601,14 @@ namespace EZContactBook
         public void SaveSettings()
         {
             EZContactBook.Properties.Settings sets = EZContactBook.Properties.Settings.Default;
-            sets.form_width = this.ClientSize.Width;
-            sets.form_height = this.ClientSize.Height;
-            sets.form_left = this.DesktopLocation.X;
-            sets.form_top = this.DesktopLocation.Y;
+            // A minimized window has no size or place worth keeping, so those it had stay saved.
+            if (this.WindowState != FormWindowState.Minimized)
+            {
+                sets.form_width = this.ClientSize.Width;
+                sets.form_height = this.ClientSize.Height;
+                sets.form_left = this.DesktopLocation.X;
+                sets.form_top = this.DesktopLocation.Y;
+            }
             sets.font_name = this.Font.Name;
             // The saved font size is kept between 8 and 12 points. For example, a 14-point font is
             // stored as 12 and a 7-point font as 8.
@@ -698,9 +703,10 @@ namespace EZContactBook
             bindingSource1.RemoveFilter();
             if (strSearch.Length > 0)
             {
-                // Single quotes are doubled because the DataView filter wraps the text in quotes.
-                // For example, O'Brien becomes O''Brien.
-                string strEscapedSearch = strSearch.Replace("'", "''");
+                // Single quotes are doubled because the DataView filter wraps the text in quotes,
+                // and the LIKE wildcards and brackets are bracketed to stand for themselves. For
+                // example, O'Brien becomes O''Brien and 50% becomes 50[%].
+                string strEscapedSearch = System.Text.RegularExpressions.Regex.Replace(strSearch, @"[*%\[\]]", "[$0]").Replace("'", "''");
                 for (int j = 0; j < tblContacts.Columns.Count; j++)
                 {
                     // Columns in this list are left out of the text search. Each name is followed

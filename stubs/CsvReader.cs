@@ -1,6 +1,7 @@
 // Working replacement of LumenWorks.Framework.IO.Csv.CsvReader (LumenWorks' fast CSV reader),
 // with the members the CSV import uses. The parsing itself is done by the CsvHelper package:
 // fields are separated by commas and may be quoted, with doubled quotes and line breaks inside.
+using System;
 using System.Globalization;
 using System.IO;
 using CsvHelper;
@@ -14,7 +15,7 @@ namespace LumenWorks.Framework.IO.Csv
         ReplaceByNull
     }
 
-    public class CsvReader
+    public class CsvReader : IDisposable
     {
         readonly CsvParser parser;
         string[] headers;
@@ -55,6 +56,12 @@ namespace LumenWorks.Framework.IO.Csv
         public string this[int field]
         {
             get { return field < record.Length ? record[field] : null; }
+        }
+
+        // Closes the parser and the reader it was given.
+        public void Dispose()
+        {
+            parser.Dispose();
         }
     }
 }

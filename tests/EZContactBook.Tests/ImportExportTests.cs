@@ -121,6 +121,14 @@ namespace EZContactBook.Tests
                 Assert.Equal("Acme", Field(app, "Ann", "w_company"));
                 // The import keeps only the digits of Ext., as of phone numbers.
                 Assert.Equal("56", Field(app, "Ann", "w_extension"));
+
+                // A short row that lacks the Group field is imported all the same.
+                string shortRow = Path.Combine(app.Home, "short.csv");
+                File.WriteAllText(shortRow, "First Name,Last Name,Group\r\nKim,Park,Friends\r\nLee,Short\r\n");
+                messages = app.OnMessages(DialogResult.OK);
+                ImportFromText(app, shortRow);
+                Assert.StartsWith("Import result:\r\n\r\n - Imported 2 new records", messages.Single());
+                Assert.Equal("Friends", GroupOf(app, "Kim"));
             }
         }
 

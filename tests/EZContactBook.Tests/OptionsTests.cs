@@ -40,6 +40,14 @@ namespace EZContactBook.Tests
             return app.Grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["fullname"].Value).ToArray();
         }
 
+        /// <summary>Drags the column out of Available and drops it below the Visible list's items.</summary>
+        static void Drag(frmColumnSetup f, string column)
+        {
+            DragEventArgs e = new DragEventArgs(new DataObject(column), 0, 0, 0, DragDropEffects.Move, DragDropEffects.Move);
+            f.GetType().GetMethod("lbAvailable_DragOver", Any).Invoke(f, new object[] { Field<ListBox>(f, "lbAvailable"), e });
+            f.GetType().GetMethod("ListBox_DragDrop", Any).Invoke(f, new object[] { Field<ListBox>(f, "lbVisible"), e });
+        }
+
         /// <summary>Picks the size in the font dialog once it is open and presses its OK.</summary>
         static void OnFontDialog(AppFixture app, string size)
         {
@@ -93,6 +101,28 @@ namespace EZContactBook.Tests
                 Menu(app, "miSetColumns").PerformClick();
                 Assert.Equal(new[] { "fullname", "h_cell_no", "h_phone_no" }, VisibleColumns(app));
                 Assert.Equal(new[] { "Adam Zed", "Jane Doe" }, Names(app));
+
+                // A column dropped beside one that starts with its name lands; one whose name is
+                // part of a visible one's stays available; Reset to default and Cancel change nothing.
+                string[] visible = null, available = null;
+                app.OnDialog<frmColumnSetup>(f =>
+                {
+                    Drag(f, "Company City");
+                    Drag(f, "Company");
+                    visible = Field<ListBox>(f, "lbVisible").Items.Cast<string>().ToArray();
+                    Field<Button>(f, "btnSave").PerformClick();
+                });
+                Menu(app, "miSetColumns").PerformClick();
+                Assert.Equal(new[] { "Name", "Phone No", "Cell", "Company City", "Company" }, visible);
+                app.OnDialog<frmColumnSetup>(f =>
+                {
+                    available = Field<ListBox>(f, "lbAvailable").Items.Cast<string>().ToArray();
+                    f.GetType().GetMethod("lblSetDefault_LinkClicked", Any).Invoke(f, new object[] { null, null });
+                    Field<Button>(f, "btnCancel").PerformClick();
+                });
+                Menu(app, "miSetColumns").PerformClick();
+                Assert.Contains("City", available);
+                Assert.Equal("Name,Phone No,Cell,Company City,Company,", AppFixture.Settings["visible_columns"]);
             }
         }
 

@@ -20,7 +20,7 @@ namespace EZContactBook.Tests
                 int friends = app.AddGroup("Friends");
                 app.AddGroup("Office", true);
                 app.AddContact(friends, "Jane", "Doe");
-                app.AddContact(friends, "John", "Smith");
+                app.AddContact(friends, "John", "Smith", ", notes", "50% [sale]");
                 app.Restart();
 
                 Assert.Equal(new[] { "Friends", "Office" }, app.Tree.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
@@ -38,6 +38,9 @@ namespace EZContactBook.Tests
                 Message esc = Message.Create(app.Form.Handle, 0x100, (System.IntPtr)Keys.Escape, System.IntPtr.Zero);
                 app.Call("ProcessCmdKey", esc, Keys.Escape);
                 Assert.Equal(2, app.Grid.RowCount);
+                // Wildcards and brackets, pasted, are searched for as they are.
+                app.Get<TextBox>("edtSearch").Text = "% [";
+                Assert.Equal(1, app.Grid.RowCount);
             }
         }
     }
