@@ -578,7 +578,7 @@ namespace EZContactBook
             if (this.tvCategories.SelectedNode != null)
             {
                 snode = this.tvCategories.SelectedNode;
-                // if group
+                // The root "All Contacts" stands for its first group.
                 if (snode.Level == 0 && this.tvCategories.SelectedNode.Nodes.Count > 0)
                 {
                     snode = this.tvCategories.SelectedNode.Nodes[0];
@@ -656,7 +656,7 @@ namespace EZContactBook
                 TreeNodeCollection tnc = this.tvCategories.Nodes;
                 if (tnc.Count > 0)
                 {
-                    // if group
+                    // The groups are the root's children.
                     if (tnc[0].Level == 0) 
                     {
                         tnc = tnc[0].Nodes;

@@ -14,7 +14,7 @@ namespace EZContactBook
     using VCLClasses;
 
     /// <summary>
-    /// Description of MainForm.
+    /// The program's main window.
     /// </summary>
     public partial class frmMain : System.Windows.Forms.Form
     {

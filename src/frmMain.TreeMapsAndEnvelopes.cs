@@ -10,9 +10,6 @@ using Crad.Windows.Forms.Actions;
 
 using FirebirdSql.Data.FirebirdClient;
 using VCLClasses;
-using MSOutlook = Microsoft.Office.Interop.Outlook;   // SAME DLL
-
-using SKYPE4COMLib;    // SAME DLL
 
 
 
@@ -102,7 +99,7 @@ namespace EZContactBook
 
 
 
-        #region Move Contacts
+        #region Google Maps and main menu
 
         private void actGoogleMaps_Execute(Object sender, EventArgs e)
         {
@@ -449,8 +446,6 @@ namespace EZContactBook
         #endregion
 
 
-        #region CollectFilterValues
-
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))
@@ -459,9 +454,6 @@ namespace EZContactBook
             }
             base.Dispose(disposing);
         }
-
-
-        #endregion CollectFilterValues
     }
 
 }

@@ -315,7 +315,6 @@ namespace EZContactBook
             // executable is copied there, so each Windows user gets their own writable copy.
             if ( ! File.Exists(strDBPath))
             {
-                // 1. copy file
                 string TemplateDBPath = Path.Combine(Application.StartupPath, "CONTACTS.FDB");
                 // Without the template there is nothing to open. Startup is abandoned before any
                 // connection is built.

@@ -3,7 +3,6 @@ namespace SelriLix {
     using System.Resources;
     using System.Windows.Forms;
 
-    #region MemoryTalkingBox Form
     /// <summary>
     /// Answers to a repeating prompt; the ToAll values apply one choice to the remaining items.
     /// </summary>
@@ -14,5 +13,4 @@ namespace SelriLix {
         NoToAll,
         Cancel
     }
-    #endregion
 }
