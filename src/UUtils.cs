@@ -190,7 +190,7 @@ namespace EZContactBook
         /// <summary>
         /// A date as the user wrote it, or DateTime.MinValue when it is none.
         /// </summary>
-        public DateTime TraStringToDateTime(string AText)
+        public DateTime StringToDateTime(string AText)
         {
             DateTime dt;
             if (DateTime.TryParse(GetStrValue(AText), CultureInfo.CurrentCulture, DateTimeStyles.None, out dt)) return dt.Date;

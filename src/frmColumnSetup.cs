@@ -41,49 +41,49 @@ namespace EZContactBook
 		
 		private void LoadColumnsAndNameFormat()
 		{
-			string text = "";
-			string empty = string.Empty;
-			string text2 = frmMain.AvailableColumns;
-			Settings defaultInstance = Settings.Default;
-			while (text2.Length > 0)
+			string column = "";
+			string found = string.Empty;
+			string columns = frmMain.AvailableColumns;
+			Settings settings = Settings.Default;
+			while (columns.Length > 0)
 			{
-				text = frmMain.u.CutStrToken(ref text2, ref empty, ",");
+				column = frmMain.u.CutStrToken(ref columns, ref found, ",");
 				// Columns already visible stay out of Available, so each name sits in one list
 				// only. Whole entries are compared, so "City" is not taken for "Company City".
-				if (("," + defaultInstance.visible_columns).IndexOf("," + text + ",") == -1)
+				if (("," + settings.visible_columns).IndexOf("," + column + ",") == -1)
 				{
-					this.lbAvailable.Items.Add(text);
+					this.lbAvailable.Items.Add(column);
 				}
 			}
-			text2 = defaultInstance.visible_columns;
-			while (text2.Length > 0)
+			columns = settings.visible_columns;
+			while (columns.Length > 0)
 			{
-				text = frmMain.u.CutStrToken(ref text2, ref empty, ",");
-				this.lbVisible.Items.Add(text);
+				column = frmMain.u.CutStrToken(ref columns, ref found, ",");
+				this.lbVisible.Items.Add(column);
 			}
 			// Any stored value other than first-last selects last-first.
-			this.rbtnNameFirst.Checked = (defaultInstance.name_format == "first_name,last_name");
+			this.rbtnNameFirst.Checked = (settings.name_format == "first_name,last_name");
 			this.rbtnNameLast.Checked = !this.rbtnNameFirst.Checked;
 		}
 		
 		private void actSave_Execute(object sender, EventArgs e)
 		{
-			Settings defaultInstance = Settings.Default;
+			Settings settings = Settings.Default;
 			if (this.rbtnNameFirst.Checked)
 			{
-				defaultInstance.name_format = "first_name,last_name";
+				settings.name_format = "first_name,last_name";
 			}
 			else
 			{
-				defaultInstance.name_format = "last_name,first_name";
+				settings.name_format = "last_name,first_name";
 			}
 			// Rebuilt in list order with a trailing comma, e.g. "Name,Phone,".
-			defaultInstance.visible_columns = "";
+			settings.visible_columns = "";
 			for (int i = 0; i < this.lbVisible.Items.Count; i++)
 			{
-				defaultInstance.visible_columns += this.lbVisible.Items[i] + ",";
+				settings.visible_columns += this.lbVisible.Items[i] + ",";
 			}
-			defaultInstance.Save();
+			settings.Save();
 		}
 		
 		/// <summary>
@@ -103,10 +103,10 @@ namespace EZContactBook
 		private void ListBox_MouseDown(object sender, MouseEventArgs e)
 		{
 			ListBox listBox = (ListBox)sender;
-			int num = listBox.IndexFromPoint(e.X, e.Y);
-			if (num >= 0 && num < listBox.Items.Count)
+			int index = listBox.IndexFromPoint(e.X, e.Y);
+			if (index >= 0 && index < listBox.Items.Count)
 			{
-				string data = listBox.Items[num].ToString();
+				string data = listBox.Items[index].ToString();
 				base.DoDragDrop(data, DragDropEffects.Move);
 			}
 		}
@@ -126,23 +126,23 @@ namespace EZContactBook
 			ListBox listBox = (ListBox)sender;
 			if (e.Data.GetDataPresent(DataFormats.StringFormat) && e.Effect == DragDropEffects.Move)
 			{
-				string text = (string)e.Data.GetData(DataFormats.StringFormat);
+				string column = (string)e.Data.GetData(DataFormats.StringFormat);
 				// Only an item of exactly this text counts as present and blocks the drop.
-				bool flag = listBox.FindStringExact(text) > -1;
+				bool present = listBox.FindStringExact(column) > -1;
 				// Drag coordinates are screen-based; IndexFromPoint needs client ones.
 				Point client = listBox.PointToClient(new System.Drawing.Point(e.X, e.Y));
-				int num = listBox.IndexFromPoint(client);
+				int index = listBox.IndexFromPoint(client);
 				// "Name" is never dropped, and lbVisible_DragOver never removes it, so it stays
 				// visible.
-				if (!flag && text != "Name")
+				if (!present && column != "Name")
 				{
 					// -1 means below the last item, so append.
-					if (num > -1)
+					if (index > -1)
 					{
-						listBox.Items.Insert(num, text);
+						listBox.Items.Insert(index, column);
 						return;
 					}
-					listBox.Items.Add(text);
+					listBox.Items.Add(column);
 				}
 			}
 		}
@@ -161,8 +161,8 @@ namespace EZContactBook
 		private void lbVisible_DragOver(object sender, DragEventArgs e)
 		{
 			ListBox listBox = (ListBox)sender;
-			string text = (string)e.Data.GetData(DataFormats.StringFormat);
-			if (e.Effect == DragDropEffects.Move && text != "Name")
+			string column = (string)e.Data.GetData(DataFormats.StringFormat);
+			if (e.Effect == DragDropEffects.Move && column != "Name")
 			{
 				listBox.Items.Remove((string)e.Data.GetData(DataFormats.Text));
 			}
@@ -173,16 +173,16 @@ namespace EZContactBook
 			// Cleared first because LoadColumnsAndNameFormat only adds items.
 			this.lbAvailable.Items.Clear();
 			this.lbVisible.Items.Clear();
-			Settings defaultInstance = Settings.Default;
-			string visibleColumns = defaultInstance.visible_columns;
-			string nameFormat = defaultInstance.name_format;
-			defaultInstance.visible_columns = frmMain.DefaultColumns;
-			defaultInstance.name_format = "first_name,last_name";
+			Settings settings = Settings.Default;
+			string visibleColumns = settings.visible_columns;
+			string nameFormat = settings.name_format;
+			settings.visible_columns = frmMain.DefaultColumns;
+			settings.name_format = "first_name,last_name";
 			this.LoadColumnsAndNameFormat();
 			// The defaults only fill the lists: Save stores them, Cancel keeps the settings as
 			// they were.
-			defaultInstance.visible_columns = visibleColumns;
-			defaultInstance.name_format = nameFormat;
+			settings.visible_columns = visibleColumns;
+			settings.name_format = nameFormat;
 		}
 		
 		protected override void Dispose(bool disposing)
@@ -197,7 +197,7 @@ namespace EZContactBook
 		private void InitializeComponent()
 		{
 			this.components = new Container();
-			System.ComponentModel.ComponentResourceManager componentResourceManager = new System.ComponentModel.ComponentResourceManager(typeof(frmColumnSetup));
+			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmColumnSetup));
 			this.tableLayoutPanel2 = new TableLayoutPanel();
 			this.btnCancel = new Button();
 			this.imageList1 = new ImageList(this.components);
@@ -253,7 +253,7 @@ namespace EZContactBook
 			this.btnCancel.TabIndex = 2;
 			this.btnCancel.Text = "  &Cancel";
 			this.btnCancel.UseVisualStyleBackColor = true;
-			this.imageList1.ImageStream = (ImageListStreamer)componentResourceManager.GetObject("imageList1.ImageStream");
+			this.imageList1.ImageStream = (ImageListStreamer)resources.GetObject("imageList1.ImageStream");
 			this.imageList1.TransparentColor = Color.Magenta;
 			this.imageList1.Images.SetKeyName(0, "save16_d.bmp");
             this.imageList1.Images.SetKeyName(1, "save16_h.bmp");

@@ -160,7 +160,7 @@ namespace EZContactBook
             bool HasBusiness = false;
             // Phone links appear only inside wbDetails, whose Navigating handler turns callto:
             // URLs into Skype calls.
-            bool callhot = SkypeInstalled && this.ShowPhoneAsUrl && !AExternalHTML;
+            bool phoneLinks = SkypeInstalled && this.ShowPhoneAsUrl && !AExternalHTML;
             // First pass. It only decides whether the "(Personal)" and "(Business)" headers are
             // needed, based on any non-empty field whose column name contains h_ or w_.
             foreach (KeyValuePair<string, string> kvp in FieldMap)
@@ -254,12 +254,12 @@ namespace EZContactBook
                         // The match position is looked up in the formatted number, since that is
                         // the text being shown.
                         u.GetSearchStringParams(fldVal, strSearch, ref sPos, ref sLen);
-                        if (callhot)
+                        if (phoneLinks)
                         {
                             start = "<a href='callto:"+WebUtility.HtmlEncode(fldVal)+"'><b>";
                         }
                         fldVal = this.HighlightSearchToken(fldVal, true, sPos, sLen);
-                        if (callhot)
+                        if (phoneLinks)
                         {
                             fldVal = start+fldVal+"</b></a>";
                         }
@@ -505,10 +505,10 @@ namespace EZContactBook
             if (e.Url.ToString().CompareTo("about:blank") != 0)
             {
                 string url = e.Url.ToString();
-                bool callht = url.IndexOf("callto:") == 0;
+                bool isCallLink = url.IndexOf("callto:") == 0;
                 try
                 {
-                    if (callht)
+                    if (isCallLink)
                     {
                         UUtils.CallSkype(url);
                     }
@@ -742,20 +742,20 @@ namespace EZContactBook
             res = MessageBox.Show(msg, "Confirm", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
             if (res == System.Windows.Forms.DialogResult.Yes)
             {
-                string stlst = "";
+                string idList = "";
                 int rownum = 0;
                 foreach (DataGridViewRow dr in this.dataGridView1.SelectedRows)
                 {
                     // IDs are formatted as invariant integers, so the IN list holds only digits
                     // and commas. For example, ids 3 and 7 give "3,7" once the trailing comma is
                     // removed.
-                    stlst += UUtils.GetIntValue(dr.Cells["id"].Value).ToString(CultureInfo.InvariantCulture)+",";
+                    idList += UUtils.GetIntValue(dr.Cells["id"].Value).ToString(CultureInfo.InvariantCulture)+",";
                     // After the loop, rownum holds the index of the last selected row enumerated.
                     // The row at that index is selected after the reload.
                     rownum = dr.Index;
                 }
-                stlst = stlst.Substring(0, stlst.Length - 1);
-                cmdQuery.CommandText = "DELETE FROM contacts " + " WHERE id IN (" + stlst + ")";
+                idList = idList.Substring(0, idList.Length - 1);
+                cmdQuery.CommandText = "DELETE FROM contacts " + " WHERE id IN (" + idList + ")";
                 cmdQuery.ExecuteNonQuery();
                 this.ReopenContacts();
                 if (this.dataGridView1.RowCount > 0 && rownum < this.dataGridView1.RowCount)
@@ -811,12 +811,12 @@ namespace EZContactBook
             string mail2 = UUtils.GetStrValue(this.CurrentRow.Cells["h_email_2"].Value).Trim();
             string mail3 = UUtils.GetStrValue(this.CurrentRow.Cells["w_email"].Value).Trim();
             string fmail = "";
-            bool MAL1 = mail1.Length > 0;
-            bool MAL2 = mail2.Length > 0;
-            bool MAL3 = mail3.Length > 0;
+            bool hasMail1 = mail1.Length > 0;
+            bool hasMail2 = mail2.Length > 0;
+            bool hasMail3 = mail3.Length > 0;
             // The chooser opens when at least two addresses exist. Otherwise the single address,
             // if any, is opened directly.
-            if ((MAL1 && MAL3) || (MAL1 && MAL2) || (MAL2 && MAL3))
+            if ((hasMail1 && hasMail3) || (hasMail1 && hasMail2) || (hasMail2 && hasMail3))
             {
                 using (frmSelectHyperlink f = new frmSelectHyperlink())
                 {
@@ -850,15 +850,15 @@ namespace EZContactBook
             }
             else
             {
-                if (MAL1)
+                if (hasMail1)
                 {
                     fmail = "mailto:" + mail1;
                 }
-                else if (MAL2)
+                else if (hasMail2)
                 {
                     fmail = "mailto:" + mail2;
                 }
-                else if (MAL3)
+                else if (hasMail3)
                 {
                     fmail = "mailto:" + mail3;
                 }
@@ -957,7 +957,7 @@ namespace EZContactBook
             wb.Document.ExecCommand("Print", false, null);
         }
         
-        private void miPrintDetails_Click(object sender, EventArgs e)
+        private void miCardPrint_Click(object sender, EventArgs e)
         {
         }
         

@@ -275,7 +275,7 @@ namespace EZContactBook
 	   this.miCardPrint.Image = global::EZContactBook.Properties.Resources.print16_h;
 	   resources.ApplyResources(this.miCardPrint, "miCardPrint");
 	   this.miCardPrint.Name = "miCardPrint";
-	   this.miCardPrint.Click += new System.EventHandler(this.miPrintDetails_Click);
+	   this.miCardPrint.Click += new System.EventHandler(this.miCardPrint_Click);
 	   // miCardSaveToFile
 	   this.actionList1.SetAction(this.miCardSaveToFile, this.actCardSaveToFile);
 	   this.miCardSaveToFile.Image = global::EZContactBook.Properties.Resources.save16_h;
@@ -459,12 +459,12 @@ namespace EZContactBook
 	   this.miHelp.Image = global::EZContactBook.Properties.Resources.About;
 	   resources.ApplyResources(this.miHelp, "miHelp");
 	   this.miHelp.Name = "miHelp";
-	   this.miHelp.Click += new System.EventHandler(this.helpToolStripMenuItem1_Click);
+	   this.miHelp.Click += new System.EventHandler(this.miHelp_Click);
 	   // miAboutProgram
 	   this.miAboutProgram.Image = global::EZContactBook.Properties.Resources.information1;
 	   resources.ApplyResources(this.miAboutProgram, "miAboutProgram");
 	   this.miAboutProgram.Name = "miAboutProgram";
-	   this.miAboutProgram.Click += new System.EventHandler(this.aboutProgramToolStripMenuItem_Click);
+	   this.miAboutProgram.Click += new System.EventHandler(this.miAboutProgram_Click);
 	   // label2
 	   resources.ApplyResources(this.label2, "label2");
 	   this.label2.Name = "label2";

@@ -505,25 +505,25 @@ namespace EZContactBook
                 if (g.Name != grpName)
                 {
                     // Group menu item
-                    ToolStripMenuItem atemp = new ToolStripMenuItem();
-                    atemp.Image = imageListTreeView.Images[imageIndx];
-                    atemp.ImageTransparentColor = Color.White;
-                    atemp.Click += new EventHandler(miGroupItem_Click);
-                    atemp.Text = g.Name;
+                    ToolStripMenuItem menuItem = new ToolStripMenuItem();
+                    menuItem.Image = imageListTreeView.Images[imageIndx];
+                    menuItem.ImageTransparentColor = Color.White;
+                    menuItem.Click += new EventHandler(miGroupItem_Click);
+                    menuItem.Text = g.Name;
                     // Tag holds the group ID, which miGroupItem_Click casts back to int.
-                    atemp.Tag = g.ID;
+                    menuItem.Tag = g.ID;
 
 
-                    ToolStripMenuItem btemp = new ToolStripMenuItem();
-                    btemp.Image = imageListTreeView.Images[imageIndx];
-                    btemp.ImageTransparentColor = Color.White;
-                    btemp.Click += new EventHandler(miGroupItem_Click);
-                    btemp.Text = g.Name;
-                    btemp.Tag = g.ID;
+                    ToolStripMenuItem gridMenuItem = new ToolStripMenuItem();
+                    gridMenuItem.Image = imageListTreeView.Images[imageIndx];
+                    gridMenuItem.ImageTransparentColor = Color.White;
+                    gridMenuItem.Click += new EventHandler(miGroupItem_Click);
+                    gridMenuItem.Text = g.Name;
+                    gridMenuItem.Tag = g.ID;
 
 
-                    miMoveContacts.DropDownItems.Add(atemp);
-                    miGridMoveContacts.DropDownItems.Add(btemp);
+                    miMoveContacts.DropDownItems.Add(menuItem);
+                    miGridMoveContacts.DropDownItems.Add(gridMenuItem);
 
                 }
             }
@@ -1017,7 +1017,7 @@ namespace EZContactBook
             {
                 e.Cancel = true;
                 this.Hide();
-                ShowBaloonText();
+                ShowBalloonText();
             }
         }
 
@@ -1033,7 +1033,7 @@ namespace EZContactBook
             if (Visible && WindowState != FormWindowState.Minimized)
             {
                 this.Hide();
-                ShowBaloonText();
+                ShowBalloonText();
             }
             else
             {
@@ -1050,7 +1050,7 @@ namespace EZContactBook
             }
         }
 
-        private void ShowBaloonText()
+        private void ShowBalloonText()
         {
             notifyIcon1.BalloonTipText = "Program is still running, it has just been minimized." + Environment.NewLine
                 + "Double click to bring it back to normal size";

@@ -46,7 +46,7 @@ namespace EZContactBook
             // into an array of this width.
             colcount = 1;
 
-            string sql;
+            string msg;
 
             // The mapping lists are form fields shared with the mapping dialog and
             // WriteArrayContact, so they must be emptied before each import.
@@ -262,7 +262,7 @@ namespace EZContactBook
                 {
                     // we need to reopen contacts anyway - to refresh user-defined fields
                     ReopenContacts();
-                    sql = "Import result:\r\n\r\n - Imported " + totalImported.ToString() +
+                    msg = "Import result:\r\n\r\n - Imported " + totalImported.ToString() +
                           " new records\r\n - Updated " + totalUpdated.ToString() +
                           " records\r\n - Ignored " + totalIgnored.ToString() + " records";
                     // The group list and tree are rebuilt only when the import created groups.
@@ -272,9 +272,9 @@ namespace EZContactBook
                         GetGroupList(); 
                         // display groups
                         BuildTreeView("");
-                        sql = sql + "\r\n - Added new groups: " + totalGroupsAdded.ToString();
+                        msg = msg + "\r\n - Added new groups: " + totalGroupsAdded.ToString();
                     }
-                    MessageBox.Show(sql);
+                    MessageBox.Show(msg);
                 }
             }
         }
@@ -326,16 +326,16 @@ namespace EZContactBook
                 lContact.IsNew = false;
             }
 
-            string mapping, slEx, strDataValue;
+            string mapping, sourceField, strDataValue;
             
             // AInputArray is indexed in the same order as slSourceFields, so position i names the
             // source column for value i.
             for (int i = 0; i < AInputArray.Length; i++)
             {
-                slEx = slSourceFields[i];
+                sourceField = slSourceFields[i];
                 // The Group column and any column left unmapped produce a mapping not found in
                 // FieldMap and are skipped.
-                mapping = slImportMap.ValueFromIndex(slImportMap.IndexOfName(slEx));
+                mapping = slImportMap.ValueFromIndex(slImportMap.IndexOfName(sourceField));
                 if (FieldMap.ContainsKey(mapping))
                 {
                     string fn = "";
@@ -389,7 +389,7 @@ namespace EZContactBook
                         case "b_day":
                             // A value that cannot be parsed gives DateTime.MinValue, which marks
                             // the birthday as unknown.
-                            lContact.BirthDate = u.TraStringToDateTime(strDataValue);
+                            lContact.BirthDate = u.StringToDateTime(strDataValue);
                             if (lContact.BirthDate > DateTime.MinValue)
                             {
                                 lContact.BirthDateKnown = true;
@@ -495,9 +495,9 @@ namespace EZContactBook
                     // The dialog offers Yes/No with "to all" variants plus Cancel. The "to all"
                     // answers suppress the prompt for the rest of the import.
                     SelriLix.MemoryBox lMemoryBox = new SelriLix.MemoryBox();
-                    SelriLix.MemoryBoxResult TRSResult =
+                    SelriLix.MemoryBoxResult mbResult =
                         lMemoryBox.ShowMemoryDialog(updateDialogPrompt, "Select update action");
-                    switch (TRSResult)
+                    switch (mbResult)
                     {
                         case SelriLix.MemoryBoxResult.Cancel:
                             // On Cancel the current row is neither counted nor written, but the
@@ -716,7 +716,7 @@ namespace EZContactBook
             // tick.
             ResetOutdatedFlags();
 
-            if (DoNoShowReminder)
+            if (DoNotShowReminder)
                 return;
 
             // NotifyListNames holds the names behind the popup so that DoNotNotifyDialog can list
@@ -885,7 +885,7 @@ namespace EZContactBook
             if (result == DialogResult.Yes)
             {
                 // Lasts only for this process, because the flag lives in memory.
-                DoNoShowReminder = true;
+                DoNotShowReminder = true;
             }
         }
 

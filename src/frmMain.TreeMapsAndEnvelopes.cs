@@ -28,12 +28,11 @@ namespace EZContactBook
         private void tvCategories_DrawNode(object sender, DrawTreeNodeEventArgs e)
         {
             Int32 IcoIdx = 0; // default icon
-            string txt = e.Node.Text;
             bool IsSelected = ((e.State & TreeNodeStates.Selected) == TreeNodeStates.Selected);
 
             // A group counts as business when its Tag text is "business". Category nodes (level 0)
             // ignore the tag.
-            bool isGroupB = e.Node.Tag != null && e.Node.Tag.ToString() == "business";
+            bool isBusinessGroup = e.Node.Tag != null && e.Node.Tag.ToString() == "business";
             bool isCategory = e.Node.Level == 0;
 
             Brush BackBrush;
@@ -55,7 +54,7 @@ namespace EZContactBook
             // connectors.
             if (isCategory)
                 IcoIdx = 0;
-            else if (isGroupB)
+            else if (isBusinessGroup)
             {
                 if (IsSelected)
                     IcoIdx = 4;
@@ -106,44 +105,39 @@ namespace EZContactBook
             int ContactID = GetContactID();
 
             string Url = "";
-            string ad1 = "", ad2 = "", q = "";
+            string homeAddress = "", workAddress = "";
 
             Contact contact = Contact.GetByID(ContactID);
             Group activeGroup = ((Group)slGroups.Objects(slGroups.IndexOf(contact.GroupName)));
 
-            // q holds the work address and ad1 the home address, with each non-empty part joined
-            // by '+' for the map query.
-            if (u.NotEmpty(contact.WorkStreetAddress1)) q = contact.WorkStreetAddress1 + "+";
-            if (u.NotEmpty(contact.WorkCity)) q = q + contact.WorkCity + "+";
-            if (u.NotEmpty(contact.WorkStateProv)) q = q + contact.WorkStateProv + "+";
-            if (u.NotEmpty(contact.WorkZIPPostal)) q = q + contact.WorkZIPPostal + "+";
-            if (u.NotEmpty(contact.WorkCountry)) q = q + contact.WorkCountry;
+            // Each address has its non-empty parts joined by '+' for the map query.
+            if (u.NotEmpty(contact.WorkStreetAddress1)) workAddress = contact.WorkStreetAddress1 + "+";
+            if (u.NotEmpty(contact.WorkCity)) workAddress = workAddress + contact.WorkCity + "+";
+            if (u.NotEmpty(contact.WorkStateProv)) workAddress = workAddress + contact.WorkStateProv + "+";
+            if (u.NotEmpty(contact.WorkZIPPostal)) workAddress = workAddress + contact.WorkZIPPostal + "+";
+            if (u.NotEmpty(contact.WorkCountry)) workAddress = workAddress + contact.WorkCountry;
             // Drops the trailing '+' left when the last parts are blank, so "Main St+Springfield+"
             // becomes "Main St+Springfield".
-            if (q.EndsWith("+")) q = q.Remove(q.Length - 1);
+            if (workAddress.EndsWith("+")) workAddress = workAddress.Remove(workAddress.Length - 1);
 
-            if (u.NotEmpty(contact.HomeStreetAddress1)) ad1 = contact.HomeStreetAddress1 + "+";
-            if (u.NotEmpty(contact.HomeCity)) ad1 = ad1 + contact.HomeCity + "+";
-            if (u.NotEmpty(contact.HomeStateProv)) ad1 = ad1 + contact.HomeStateProv + "+";
-            if (u.NotEmpty(contact.HomeZIPPostal)) ad1 = ad1 + contact.HomeZIPPostal + "+";
-            if (u.NotEmpty(contact.HomeCountry)) ad1 = ad1 + contact.HomeCountry;
-            if (ad1.EndsWith("+")) ad1 = ad1.Remove(ad1.Length - 1);
+            if (u.NotEmpty(contact.HomeStreetAddress1)) homeAddress = contact.HomeStreetAddress1 + "+";
+            if (u.NotEmpty(contact.HomeCity)) homeAddress = homeAddress + contact.HomeCity + "+";
+            if (u.NotEmpty(contact.HomeStateProv)) homeAddress = homeAddress + contact.HomeStateProv + "+";
+            if (u.NotEmpty(contact.HomeZIPPostal)) homeAddress = homeAddress + contact.HomeZIPPostal + "+";
+            if (u.NotEmpty(contact.HomeCountry)) homeAddress = homeAddress + contact.HomeCountry;
+            if (homeAddress.EndsWith("+")) homeAddress = homeAddress.Remove(homeAddress.Length - 1);
 
-            bool b1 = u.Empty(ad1);
-            bool b2 = u.Empty(q);
-
-            bool rezult = !b1 || !b2;
             // The map opens only if at least one address has any part. With just one address it is
             // used directly, and with both the user picks.
-            if (rezult)
+            if (u.NotEmpty(homeAddress) || u.NotEmpty(workAddress))
             {
-                if (u.Empty(ad1) && u.NotEmpty(q))
+                if (u.Empty(homeAddress) && u.NotEmpty(workAddress))
                 {
-                    Url = q;
+                    Url = workAddress;
                 }
-                else if (u.NotEmpty(ad1) && u.Empty(q))
+                else if (u.NotEmpty(homeAddress) && u.Empty(workAddress))
                 {
-                    Url = ad1;
+                    Url = homeAddress;
                 }
                 else
                 {
@@ -187,11 +181,11 @@ namespace EZContactBook
                         {
                             if (frmSelectAddress.IsPersonal)
                             {
-                                Url = ad1;
+                                Url = homeAddress;
                             }
                             else
                             {
-                                Url = q;
+                                Url = workAddress;
                             }
                         }
                         else
@@ -214,7 +208,7 @@ namespace EZContactBook
         private void menuStripMain_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
             // Only the Contacts item forwards the click to the form's own OnClick.
-            if ((object)e.ClickedItem == miContacts)
+            if (e.ClickedItem == miContacts)
             {
                 base.OnClick(e);
             }

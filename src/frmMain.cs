@@ -64,7 +64,7 @@ namespace EZContactBook
         string strSearch;
         bool ForbiddenKeyEntered;
         int CurrentGroupID;
-        bool DoNoShowReminder;
+        bool DoNotShowReminder;
         bool DoNotNotify;
         bool SkypeInstalled;
         bool ShowPhoneAsUrl;
@@ -297,9 +297,9 @@ namespace EZContactBook
         {           
             // The "minimized" argument starts the program hidden: minimized, invisible and left
             // off the taskbar. The birthday timer and tray icon can still run in this state.
-            foreach (string commands in Environment.GetCommandLineArgs())
+            foreach (string arg in Environment.GetCommandLineArgs())
             {
-                if (commands == "minimized")
+                if (arg == "minimized")
                 {
                     WindowState = FormWindowState.Minimized;
                     this.Visible = false;
@@ -681,12 +681,12 @@ namespace EZContactBook
             }
         }
 
-        private void helpToolStripMenuItem1_Click(object sender, EventArgs e)
+        private void miHelp_Click(object sender, EventArgs e)
         {
             u.StartProcessSafely(OnlineHelpURL);
         }
 
-        private void aboutProgramToolStripMenuItem_Click(object sender, EventArgs e)
+        private void miAboutProgram_Click(object sender, EventArgs e)
         {
             using (frmAbout f = new frmAbout())
             {
