@@ -138,7 +138,7 @@ namespace EZContactBook
 			// As the import does: a date in the current year means the year was not given, and it
 			// is stored with year 1 (year unknown).
 			if (c.BirthDate.Year == DateTime.Now.Year)
-				c.BirthDate = new DateTime(1, c.BirthDate.Month, c.BirthDate.Day);
+				c.BirthDate = new DateTime(DateTime.MinValue.Year, c.BirthDate.Month, c.BirthDate.Day);
 			// Mono's NumericUpDown can leave typed digits out of Value, so the shown text is read.
 			int days;
 			c.RemindDays = int.TryParse(this.nudRemindDays.Text, out days) ? Math.Max(0, Math.Min(365, days)) : (int)this.nudRemindDays.Value;

@@ -104,7 +104,7 @@ namespace EZContactBook
         /// <summary>
         /// The new ID is read back by name and business flag. This relies on callers having already
         /// rejected duplicate names, so the pair matches a single row. If no row comes back,
-        /// rows[0] throws.
+        /// Rows[0] throws.
         /// </summary>
         private int InsertNewGroup(Group AGroup)
         {
@@ -125,8 +125,7 @@ namespace EZContactBook
             // The parameters are added again in the same order as the ?, because the placeholders
             // are bound by position.
             cmdQuery.Parameters.Clear();
-            string SQL = "SELECT id FROM category WHERE category=? AND is_business=?";
-            cmdQuery.CommandText = SQL;
+            cmdQuery.CommandText = "SELECT id FROM category WHERE category=? AND is_business=?";
             cmdQuery.Parameters.Add("category", FbDbType.VarChar, 20,
             "category").Value = AGroup.Name;
             cmdQuery.Parameters.Add("is_business", FbDbType.SmallInt, 1,
@@ -137,11 +136,7 @@ namespace EZContactBook
             DataSet tempSet = new DataSet();
             tempAdapter.Fill(tempSet, "temp");
 
-            DataRowCollection rows = tempSet.Tables["temp"].Rows;
-            DataRow tempRow = rows[0];
-
-
-            return (int)tempRow["id"];
+            return (int)tempSet.Tables["temp"].Rows[0]["id"];
 
         }
 
@@ -921,7 +916,7 @@ namespace EZContactBook
 
                 // Every grid row is added as a new Outlook item. Existing Outlook contacts are not
                 // checked, so repeating the export adds duplicates.
-                foreach (DataGridViewRow row in (IEnumerable)dataGridView1.Rows)
+                foreach (DataGridViewRow row in dataGridView1.Rows)
                 {
                     Outlook.ContactItem contactItem = (Outlook.ContactItem)(contactsFolder.Items.
                         Add(Outlook.OlItemType.olContactItem));

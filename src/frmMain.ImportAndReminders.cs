@@ -33,7 +33,6 @@ namespace EZContactBook
             bool bIgnoreAll = false, bOverwriteAll = false;
             string mapping;
             bool cancelImport = false;
-            string ws;
             bool bNewCatAdded;
             int colcount;
             string fileName = string.Empty;
@@ -69,8 +68,6 @@ namespace EZContactBook
             }
             if (openFileDialog1.ShowDialog() == DialogResult.OK)
             {
-                // Only captures the form caption; nothing below reads it back.
-                ws = this.Text;
                 try
                 {
                     fileName = openFileDialog1.FileName;
@@ -398,7 +395,7 @@ namespace EZContactBook
                                 // treat as year unknown.
                                 if (lContact.BirthDate.Year == DateTime.Now.Year)
                                 {
-                                    lContact.BirthDate = new DateTime(1, lContact.BirthDate.Month, lContact.BirthDate.Day);
+                                    lContact.BirthDate = new DateTime(DateTime.MinValue.Year, lContact.BirthDate.Month, lContact.BirthDate.Day);
                                 }
                             }
                             else
@@ -564,8 +561,7 @@ namespace EZContactBook
             saveFileDialog1.DefaultExt = "csv";
             saveFileDialog1.Title = "Save Exported Data to a Comma-delimited Text File...";
             saveFileDialog1.FileName = "Export from " + this.Text + ".csv";
-            DialogResult SaveDlgResult = saveFileDialog1.ShowDialog();
-            if (SaveDlgResult == DialogResult.OK)
+            if (saveFileDialog1.ShowDialog() == DialogResult.OK)
             {
                 export = new ContactExport();
                 // The header line comes from a ContactExport populated only with column titles, so
@@ -574,7 +570,6 @@ namespace EZContactBook
                 Line = export.GetCsvString();
                 ExportedList.Add(Line);
 
-                int counter = 1;
                 // Exports whatever tblContacts currently holds, which may be the filtered view
                 // rather than the whole database.
                 foreach (DataRow lRow in tblContacts.Rows)
@@ -585,7 +580,6 @@ namespace EZContactBook
                     export.CopyFrom(lContact);
                     Line = export.GetCsvString();
                     ExportedList.Add(Line);
-                    counter++;
 
                 }
                 ExportedList.SaveToFile(saveFileDialog1.FileName);
@@ -682,11 +676,9 @@ namespace EZContactBook
                     dayStopFlagResetIDs.Add(curr_id.ToString());
                 }
             }
-            string idlistString;
             if (dayStopFlagResetIDs.Count > 0)
             {
-                idlistString = u.JoinWithSeparator(dayStopFlagResetIDs, ",");
-                cmdQuery.CommandText = "UPDATE contacts SET b_day_remind_stop = 0 WHERE id IN (" + idlistString + ")";
+                cmdQuery.CommandText = "UPDATE contacts SET b_day_remind_stop = 0 WHERE id IN (" + u.JoinWithSeparator(dayStopFlagResetIDs, ",") + ")";
                 cmdQuery.ExecuteNonQuery();
             }
 
@@ -698,11 +690,7 @@ namespace EZContactBook
         /// </summary>
         private void StopReminders(string ACommaSeparatedContactIDs)
         {
-            string strCmd;
-
-            strCmd = "UPDATE contacts SET b_day_remind_stop = 1 WHERE id IN (" + ACommaSeparatedContactIDs + ")";
-
-            cmdQuery.CommandText = strCmd;
+            cmdQuery.CommandText = "UPDATE contacts SET b_day_remind_stop = 1 WHERE id IN (" + ACommaSeparatedContactIDs + ")";
             cmdQuery.ExecuteNonQuery();
         }
 
@@ -796,15 +784,13 @@ namespace EZContactBook
                     NotifyListNames.Add(fname);
                 }
             }   
-            string idlistString;
             if (sbMessage.Count > 0)
             {
                 // A re-run triggered from DoNotNotifyDialog marks every listed contact as stopped
                 // instead of showing the popup. The flag applies only to that one run.
                 if (DoNotNotify)
                 {
-                    idlistString = u.JoinWithSeparator(dayStopFlagIDs, ",");
-                    StopReminders(idlistString);
+                    StopReminders(u.JoinWithSeparator(dayStopFlagIDs, ","));
                     DoNotNotify = false;
                     return;
                 }
@@ -866,10 +852,9 @@ namespace EZContactBook
 
             taskbarNotifier = new TaskbarNotifier();
             taskbarNotifier.TitleClickable = true;
-            // Magenta (255, 0, 255) is passed as the key colour for both the skin and the close
-            // bitmap.
-            taskbarNotifier.SetBackgroundBitmap(skin, Color.FromArgb(255, 0, 255));
-            taskbarNotifier.SetCloseBitmap(closebmp, Color.FromArgb(255, 0, 255), new Point(closeX, 8)); //close button
+            // Magenta is passed as the key colour for both the skin and the close bitmap.
+            taskbarNotifier.SetBackgroundBitmap(skin, Color.Magenta);
+            taskbarNotifier.SetCloseBitmap(closebmp, Color.Magenta, new Point(closeX, 8)); //close button
             taskbarNotifier.TitleRectangle = new Rectangle(15, 9, txtW, 25);
             taskbarNotifier.ContentRectangle = new Rectangle(8, 41, txtW, 68);
             taskbarNotifier.TitleClick += new System.EventHandler(ReminderTitleClick);
@@ -914,7 +899,7 @@ namespace EZContactBook
         {
             // The row height is three times the font size, rounded. For example, 8.25 * 3 = 24.75
             // becomes 25.
-            int height = (int)Math.Truncate((double)(this.Font.Size * 3));
+            int height = (int)Math.Truncate(this.Font.Size * 3);
             if ((this.Font.Size * 3 - height) > 0.5)
                 height += 1;
             dataGridView1.RowTemplate.Height = height;

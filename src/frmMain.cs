@@ -530,7 +530,6 @@ namespace EZContactBook
             string strName;
             int iID;
             Group grp;
-            DataRowCollection Rows = tblCategories.Rows;
             // Keys are trimmed names. SortedList.Add throws on a duplicate key, so two categories
             // with the same trimmed name, or names differing only in case for groupsUpper, stop
             // the rebuild part way.
@@ -538,7 +537,7 @@ namespace EZContactBook
             groupsUpper.Clear();
             UUtils.ClearObjects(slGroups);
 
-            foreach (DataRow Row in Rows)
+            foreach (DataRow Row in tblCategories.Rows)
             {
                 strName = Row["category"].ToString().Trim();
                 iID = (int)Row["id"];
