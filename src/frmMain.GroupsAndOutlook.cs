@@ -170,7 +170,7 @@ namespace EZContactBook
         {
             DialogResult res = DialogResult.None;
             bool business = AGroup.IsBusiness;
-            int Business = 0;
+            int businessValue = 0;
             // The new name is trimmed before both the duplicate check and the update.
             string sInp = (InputBox(" Rename group", AGroup.Name, ref business, ref res)).Trim();
             if (res == DialogResult.OK)
@@ -180,12 +180,12 @@ namespace EZContactBook
                     MessageBox.Show("Group Name cannot be blank", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return;
                 }
-                int indxByID = groups.IndexOfKey(AGroup.Name);
-                int indxByName = groupsUpper.IndexOfKey(sInp.ToUpper());
+                int indxOldName = groups.IndexOfKey(AGroup.Name);
+                int indxNewName = groupsUpper.IndexOfKey(sInp.ToUpper());
                 // Reusing the group's own name is allowed, so a change of case only, or of the
                 // business flag only, still goes through. This comparison depends on groups and
                 // groupsUpper holding the same groups at the same positions.
-                bool exists = (indxByName > -1) && (indxByName != indxByID);
+                bool exists = (indxNewName > -1) && (indxNewName != indxOldName);
                 if (exists)
                 {
                     MessageBox.Show(
@@ -203,10 +203,10 @@ namespace EZContactBook
                 // is_business is stored as a SmallInt, so the bool becomes 0 or 1.
                 if (business)
                 {
-                    Business = 1;
+                    businessValue = 1;
                 }
 
-                cmdQuery.Parameters.Add("is_business", FbDbType.SmallInt, 1, "is_business").Value = Business;
+                cmdQuery.Parameters.Add("is_business", FbDbType.SmallInt, 1, "is_business").Value = businessValue;
                 // The row is matched by ID, not by name, so the rename is applied even though the
                 // name changes.
                 cmdQuery.Parameters.Add("id", FbDbType.Integer, 4, "id").Value = AGroup.ID;
@@ -608,9 +608,9 @@ namespace EZContactBook
 
             // This returns the target group ID for new contacts, or -1 if the user backs out, in
             // which case nothing is imported.
-            int indxGrp = PromptEnterGroup();
+            int groupID = PromptEnterGroup();
 
-            if (indxGrp == -1)
+            if (groupID == -1)
             {
                 return;
             }
@@ -618,9 +618,9 @@ namespace EZContactBook
             try
             {
 
-                Outlook._Application app_outlook = new Outlook.ApplicationClass();
-                Outlook.MAPIFolder Contacts = app_outlook.Session.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderContacts);
-                Outlook.Items outlookItems = Contacts.Items;
+                Outlook._Application outlookApp = new Outlook.ApplicationClass();
+                Outlook.MAPIFolder contactsFolder = outlookApp.Session.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderContacts);
+                Outlook.Items outlookItems = contactsFolder.Items;
 
                 ProgressBarStart(outlookItems.Count);
                 // The Outlook Items collection is 1-based, so the loop runs from 1 to Count.
@@ -696,7 +696,7 @@ namespace EZContactBook
                     else
                     {
                         // Only new contacts go into the group chosen at the start.
-                        SaveOutlookContact(true, indxGrp, -1, oContact);
+                        SaveOutlookContact(true, groupID, -1, oContact);
                         nNew += 1;
                     }
 

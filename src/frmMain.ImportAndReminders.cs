@@ -227,9 +227,9 @@ namespace EZContactBook
                             // A fresh array per record keeps values from leaking between rows.
                             // Because of ReplaceByNull, missing trailing fields arrive as null.
                             string[] vals = new string[colcount];
-                            for (int cvr = 0; cvr < colcount; cvr++)
+                            for (int i = 0; i < colcount; i++)
                             {
-                                vals[cvr] = csvr[cvr];
+                                vals[i] = csvr[i];
                             }
 
                             if (catIndex > -1)  // "Group" column exists in the file
@@ -657,21 +657,21 @@ namespace EZContactBook
 
             int curr_id;
             DateTime bDay;
-            int daysRem;
-            int difKnown;
+            int remindDays;
+            int daysToBirthday;
 
             foreach (DataRow lRow in tblTemp.Rows)
             {
                 curr_id = (int)lRow["id"];
                 bDay = (DateTime)lRow["b_day"];
-                daysRem = UUtils.GetIntValue(lRow["b_day_remind_days"]);
+                remindDays = UUtils.GetIntValue(lRow["b_day_remind_days"]);
 
                 // A positive value means the birthday is still ahead and a negative one that it
                 // has passed. The sign convention is shared with CheckBirthdays.
-                difKnown = u.GetDaysBetween(bDay, DateTime.Today);
+                daysToBirthday = u.GetDaysBetween(bDay, DateTime.Today);
                 // The flag is cleared when the birthday is more than b_day_remind_days away, or
                 // more than 5 days past. The 5-day window must match the one in CheckBirthdays.
-                if ( ( ( ( difKnown > 0) && (difKnown > daysRem))) || ( ( (difKnown < 0) && (difKnown < -5)) ) )
+                if ( ( ( ( daysToBirthday > 0) && (daysToBirthday > remindDays))) || ( ( (daysToBirthday < 0) && (daysToBirthday < -5)) ) )
                 {
                     dayStopFlagResetIDs.Add(curr_id.ToString());
                 }
@@ -710,7 +710,7 @@ namespace EZContactBook
             // NotifyListNames holds the names behind the popup so that DoNotNotifyDialog can list
             // them.
             NotifyListNames.Clear();
-            List<string> sbMessage = new List<string>();
+            List<string> messageLines = new List<string>();
             List<string> dayStopFlagIDs = new List<string>();
 
             string sql;
@@ -726,8 +726,8 @@ namespace EZContactBook
             string birthdayAge;
             int curr_id;
             DateTime bDay;
-            int daysRem;
-            int difKnown;
+            int remindDays;
+            int daysToBirthday;
             foreach (DataRow lRow in tblTemp.Rows)
             {
                 birthdayAge = "";
@@ -750,41 +750,41 @@ namespace EZContactBook
                         birthdayAge = "(" + difAge.ToString() + birthdayAge;
                     }
                 }
-                daysRem = UUtils.GetIntValue(lRow["b_day_remind_days"]);
+                remindDays = UUtils.GetIntValue(lRow["b_day_remind_days"]);
 
-                difKnown = u.GetDaysBetween(bDay, DateTime.Today);
+                daysToBirthday = u.GetDaysBetween(bDay, DateTime.Today);
                 string fname = (string)lRow["fullname"];
                 // Birthdays up to 5 days past are still reported. Beyond that, ResetOutdatedFlags
                 // re-arms them.
-                if (difKnown < 0 && difKnown >= -5)       // -5 days max back (see ResetOutdatedFlags)
+                if (daysToBirthday < 0 && daysToBirthday >= -5)       // -5 days max back (see ResetOutdatedFlags)
                 {
-                    if (difKnown == -1)
-                        sbMessage.Add("  " + fname + " birthday " + birthdayAge + "was yesterday");
+                    if (daysToBirthday == -1)
+                        messageLines.Add("  " + fname + " birthday " + birthdayAge + "was yesterday");
                     else
-                        sbMessage.Add("  " + fname + " birthday " + birthdayAge + "was " + Math.Abs(difKnown) + " days ago");
+                        messageLines.Add("  " + fname + " birthday " + birthdayAge + "was " + Math.Abs(daysToBirthday) + " days ago");
                     dayStopFlagIDs.Add(curr_id.ToString());
                     NotifyListNames.Add(fname);
                 }
-                else if (difKnown == 0)      //today
+                else if (daysToBirthday == 0)      //today
                 {
-                    sbMessage.Add("  " + fname + " birthday " + birthdayAge + "is TODAY");
+                    messageLines.Add("  " + fname + " birthday " + birthdayAge + "is TODAY");
                     dayStopFlagIDs.Add(curr_id.ToString());
                     NotifyListNames.Add(fname);
                 }
-                else if (difKnown > 0 && difKnown <= daysRem)        //tomorrow and the futue (not today) + reminder flag
+                else if (daysToBirthday > 0 && daysToBirthday <= remindDays)        //tomorrow and the future (not today) + reminder flag
                 {
                     // The date the birthday falls on this time, so the weekday in the message is right.
-                    bDay = DateTime.Today.AddDays(difKnown);
+                    bDay = DateTime.Today.AddDays(daysToBirthday);
                     string bdate = String.Format("{0:dddd, MMMM d}", bDay);
-                    if ( difKnown == 1)
-                        sbMessage.Add("  " + fname + " birthday " + birthdayAge + "is tomorrow, " + bdate);
+                    if ( daysToBirthday == 1)
+                        messageLines.Add("  " + fname + " birthday " + birthdayAge + "is tomorrow, " + bdate);
                     else
-                        sbMessage.Add("  " + fname + " birthday " + birthdayAge + "in " + difKnown.ToString() + " days - on " + bdate);    
+                        messageLines.Add("  " + fname + " birthday " + birthdayAge + "in " + daysToBirthday.ToString() + " days - on " + bdate);    
                     dayStopFlagIDs.Add(curr_id.ToString());
                     NotifyListNames.Add(fname);
                 }
             }   
-            if (sbMessage.Count > 0)
+            if (messageLines.Count > 0)
             {
                 // A re-run triggered from DoNotNotifyDialog marks every listed contact as stopped
                 // instead of showing the popup. The flag applies only to that one run.
@@ -798,7 +798,7 @@ namespace EZContactBook
                 {
                     // The three numbers are passed to the notifier as display timings (ms): show,
                     // stay, hide.
-                    taskbarNotifier.Show("E-Z ContactBook Reminder", u.JoinWithSeparator(sbMessage, Environment.NewLine), 400, 3000, 400);
+                    taskbarNotifier.Show("E-Z ContactBook Reminder", u.JoinWithSeparator(messageLines, Environment.NewLine), 400, 3000, 400);
                 }
             }
         }

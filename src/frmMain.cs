@@ -307,10 +307,10 @@ namespace EZContactBook
                 }
             }
 
-            string ManagerDir = GetUserAppFolder();
+            string userAppFolder = GetUserAppFolder();
             SkypeInstalled = UUtils.IsSkypeInstalled();
 
-            string strDBPath = Path.Combine(ManagerDir, "CONTACTS.FDB");
+            string strDBPath = Path.Combine(userAppFolder, "CONTACTS.FDB");
             // On first run the per-user folder has no database yet. A template shipped next to the
             // executable is copied there, so each Windows user gets their own writable copy.
             if ( ! File.Exists(strDBPath))
@@ -327,8 +327,8 @@ namespace EZContactBook
                 }
                 // File.Copy does not create missing folders, so the per-user folder must exist
                 // first.
-                if (!Directory.Exists(ManagerDir)){
-                    Directory.CreateDirectory(ManagerDir);
+                if (!Directory.Exists(userAppFolder)){
+                    Directory.CreateDirectory(userAppFolder);
                 }
                 File.Copy(TemplateDBPath, strDBPath);
             }
