@@ -543,8 +543,8 @@ namespace EZContactBook
                 iID = (int)Row["id"];
                 groups.Add(strName, iID);
                 grp = new Group();
-                grp.ID = (int)Row["id"];
-                grp.Name = Row["category"].ToString().Trim();
+                grp.ID = iID;
+                grp.Name = strName;
                 grp.IsBusiness = UUtils.GetBoolValue(Row["is_business"]);
                 slGroups.AddObject(strName, grp);
                 // groupsUpper holds the same IDs keyed by upper-case name, for case-insensitive
